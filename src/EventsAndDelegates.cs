@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class EventsAndDelegates : MonoBehaviour {
+    public static event UnitEventHandler onUnitSpawn;
+    public static event UnitEventHandler onUnitDestroy;
+  
+    public delegate void UnitEventHandler();
+
+    /// <summary>
+    /// Raises onUnitSpawn. With no subscribers the event is null and nothing happens.
+    /// </summary>
+    public static void UnitSpawn() {
+        if (onUnitSpawn != null) {
+            onUnitSpawn();
+        }
+    }
+
+    public static void DestroySpawn() {
+        if (onUnitDestroy != null)
+            onUnitDestroy();
+    }
+
+    private void Start() {
+        Invoke("UnitSpawn", 5f);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MissionStatementStars : MonoBehaviour {
+    public Sprite[] StarsSprites;
+
+
+
+    public void UpdateStars(int stars)
+    {
+        GetComponent<Image>().sprite = StarsSprites[stars];
+    }
+
+}

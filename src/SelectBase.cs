@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[SelectionBase]
+public class SelectBase : MonoBehaviour {
+
+}
