@@ -1,14 +1,13 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
-public class AdsManager : MonoBehaviour
+public partial class AdsManager : Singleton<AdsManager>
 {
     public static AdsManager instance = null;
 
     public string gameID = "YOUR_GAME_ID";
     public bool testMode = false;
     
-    public enum RewardType { Coins, Repair, Fuel, Time}
     public void DEMO()
     {
         ShowRewardedVideo();
@@ -32,50 +31,12 @@ public class AdsManager : MonoBehaviour
         
     }
 
-    void Start()
-    {
-        
-    }
 
     void Update()
     {
         
     }
     
-    public void RewardedAd(int Amount, RewardType type)
-    {
-        if (Advertisement.IsReady("rewardedVideo"))
-        {
-            var options = new ShowOptions { resultCallback = HandleShowResult };
-            Advertisement.Show("rewardedVideo", options);
-
-            //Call the Specified Function on Success
-            switch(type)
-            {
-                case RewardType.Coins:
-                    {
-                        PlayerPrefsManager.ChangeCash(Amount);
-                        break;
-                    }
-                case RewardType.Repair:
-                    {
-                        GameManager.instance.FullRepairSuccess();
-                        break;
-                    }
-                case RewardType.Fuel:
-                    {
-                        GameManager.instance.FullFuelSuccess();
-                        break;
-                    }
-                case RewardType.Time:
-                    {
-                        GameManager.instance.BonusTimeSuccess();
-                        break;
-                    }
-            }
-        }
-
-    }
 
     void ShowRewardedVideo()
     {
@@ -124,14 +85,6 @@ public class AdsManager : MonoBehaviour
 
     
     //INTERSTITIAL======================================================
-    public void INT()
-    {
-        if (Advertisement.IsReady("defaultZone"))
-        {         
-            Advertisement.Show("defaultZone");
-          
-        }
-    }
 
    
 

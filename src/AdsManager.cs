@@ -4,7 +4,7 @@ using BelveRel;
 /// <summary>
 /// Holds the pending reward type and coin amount between the ad request and the grant callback.
 /// </summary>
-public class AdsManager : Singleton<AdsManager> {
+public partial class AdsManager : Singleton<AdsManager> {
     public enum RewardType { Coins, Fuel, Repair, Time, DoubleReward }
     public bool Rewarded = false;
     public int RewardedCoins;
@@ -35,6 +35,7 @@ public class AdsManager : Singleton<AdsManager> {
             RewardedCoins = _coins;
             // Stored here so OnRewardGranted knows which GameManager success method to call.
             CurrentReward = _type;
+            FGLEnhance.ShowRewardedAd(OnRewardGranted, OnRewardDeclined, OnRewardUnavailable);
         }
     }
 

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Threading;
 using ArabicSupport;
 
-public class ChangeLanguage : MonoBehaviour
+public partial class ChangeLanguage : MonoBehaviour
 {
     //0 = EN. 1 = HI, 2 = SP, 3 = FR, 4 = ZC
     int languageindex = 0;
@@ -116,21 +116,6 @@ public class ChangeLanguage : MonoBehaviour
     }
 
 
-    public void ChangeCurrentLanguage(int index)
-    {
-        for (int i = 0; i < languageButtonText.Length; i++)
-        {
-            if (i == index)
-            {
-                languageButtonText[i].gameObject.SetActive(true);
-            }
-            else
-            {
-                languageButtonText[i].gameObject.SetActive(false);
-            }
-        }
-        PlayerPrefsManager.SetCurrentLanguage(index);
-    }
 
 
 }

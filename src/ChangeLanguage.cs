@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Index 0 is English and 1 to 9 follow the switch cases; both overloads use the same mapping, so
 /// keep them in step.
 /// </summary>
-public class ChangeLanguage : MonoBehaviour
+public partial class ChangeLanguage : MonoBehaviour
 {
     private int CurrentLanguage;
 

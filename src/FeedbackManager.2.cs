@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 //this script is for displaying visual feedback in-game
-public class FeedbackManager : Singleton<FeedbackManager>
+public partial class FeedbackManager : Singleton<FeedbackManager>
 {
     //we will be using prefabs for feedback popups
     public GameObject warningPopupPrefab;
@@ -11,14 +11,6 @@ public class FeedbackManager : Singleton<FeedbackManager>
     public GameObject unlockPopupPrefab;
 
 
-    //types of feedback we can display
-    public enum FeedbackType
-    {
-        Warning,
-        Notification,
-        Reward,
-        Unlock
-    }
 
     //main feedback system
     //"type" tells the system which prefab to instantiate

@@ -9,10 +9,10 @@ using DG.Tweening;
 /// <summary>
 /// Shows timed messages on canvas texts, coloured from GradientLooks.
 /// </summary>
-public class FeedbackManager : Singleton<FeedbackManager>
+public partial class FeedbackManager : Singleton<FeedbackManager>
 {
 
-    public enum FeedbackType { Normal, Reward, Penalty }
+    public enum FeedbackType { Normal, Reward, Penalty, Warning, Notification, Unlock }
 
     public enum TextType { Small, Normal }
     public enum ScoreType { Drift, AirTime, None}

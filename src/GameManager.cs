@@ -477,6 +477,8 @@ public class GameManager : MonoBehaviour
     }
     public void FullRepairSuccess()
     {
+        VehicleSpecsInstance.RepairCar();
+        ChangeGameState(GameState.FreeRoamState);
     }
 
     public void BonusTimeSuccess()

@@ -38,8 +38,6 @@ public partial class Mission : MonoBehaviour
     [HideInInspector]
     public float maxDamage;
 
-    public int CashEarned;
-
 
     public GameManager GM;
     public float timeLimit;

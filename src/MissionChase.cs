@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class MissionChase : MonoBehaviour
+public partial class Mission : MonoBehaviour
 {
     public MissionState CurrentMissionState;
 
@@ -373,7 +373,7 @@ public class MissionChase : MonoBehaviour
         if (on)
         {
             Debug.Log("Worked Here");
-            _aicarGameObject = Instantiate(DestinationGameObject, AIcarInstPoint.position, AIcarInstPoint.rotation);
+            _aicarGameObject = Instantiate(AiCarGameObject, AIcarInstPoint.position, AIcarInstPoint.rotation);
             if (IsDestinationControlledAI)
             {
                 if (_aicarGameObject.GetComponent<RCC_AICarController>())

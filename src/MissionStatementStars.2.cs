@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class MissionStatementStars : MonoBehaviour {
+public partial class MissionStatementStars : MonoBehaviour {
     public Sprite[] StarsSprites;
 
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MissionStatementStars : MonoBehaviour
+public partial class MissionStatementStars : MonoBehaviour
 {
     public Vector2[] starIndex;
     public GameObject starPrefab;

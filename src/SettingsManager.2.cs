@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SettingsManager : Singleton<SettingsManager>
+public partial class SettingsManager : MonoBehaviour
 {
     private RCC_Settings RCCSettingsInstance;
     private RCC_Settings RCCSettings
@@ -26,80 +26,6 @@ public class SettingsManager : Singleton<SettingsManager>
     public Terrain TheTerrain;
 
 
-    public void ChangeController(int index)
-    {
-        switch (index)
-        {
-            case 0:
-                RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
-                break;
-            case 1:
-                RCC.SetMobileController(RCC_Settings.MobileController.Gyro);
-                break;
-            case 2:
-                RCC.SetMobileController(RCC_Settings.MobileController.SteeringWheel);
-                break;
-            case 3:
-                RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
-                break;
-            case 4:
-                RCC.SetMobileController(RCC_Settings.MobileController.Gyro);
-                break;
-        }
-    }
-
-    public void ChangeSensitivity()
-    {
-       if(RCC_Settings.Instance.UIButtonSensitivity<7)
-       {
-           RCC_Settings.Instance.UIButtonSensitivity += 2;
-       }
-       else
-       {
-                   RCC_Settings.Instance.UIButtonSensitivity = 1;
-
-       }
-
-         Debug.Log(RCC_Settings.Instance.UIButtonSensitivity+"is the sensitivity");
-    }
-
-    public void SetSensitivity(int _int)
-    {
-        RCC_Settings.Instance.UIButtonSensitivity = _int;
-    }
-
-    public void ChangeControls()
-    {
-        int newControls = PlayerPrefsManager.GetControlsIndex() + 1;
-        if (newControls > 2)
-        {
-            newControls = 0;
-        }
-        PlayerPrefsManager.SetControlsIndex(newControls);
-        ChangeController(newControls);
-    }
-
-    public void ChangeGraphics()
-    {
-        int Index = PlayerPrefsManager.GetGraphics();
-        if (Index > 0)
-        {
-            QualitySettings.DecreaseLevel();
-            Index--;
-            RenderSettings.fog = false;
-        }
-        else
-        {
-            QualitySettings.SetQualityLevel(3);
-            Index = 3;
-            RenderSettings.fog = true;
-
-        }
-        OptimizeShaders();
-        OptimizeTerrain();
-        CameraManager.Instance.ChangeCameraViewAmount();
-
-    }
 
 
     void OptimizeShaders()
@@ -110,35 +36,6 @@ public class SettingsManager : Singleton<SettingsManager>
     void OptimizeTerrain()
     {
        
-    }
-
-    public void ToggleSound()
-    {
-        if (PlayerPrefsManager.IsSoundOn())
-        {
-            PlayerPrefsManager.ToggleSound(false);
-            SoundManager.instance.ToggleSoundSettings(false);
-        }
-        else if (!PlayerPrefsManager.IsSoundOn())
-        {
-            PlayerPrefsManager.ToggleSound(true);
-            SoundManager.instance.ToggleSoundSettings(true);
-
-        }
-
-    }
-
-    public void ToggleMusic()
-    {
-        if (PlayerPrefsManager.IsMusicOn())
-        {
-            PlayerPrefsManager.ToggleMusic(false);
-        }
-        else if (!PlayerPrefsManager.IsMusicOn())
-        {
-            PlayerPrefsManager.ToggleMusic(true);
-
-        }
     }
 
     private void Start()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class SettingsManager : MonoBehaviour 
+public partial class SettingsManager : MonoBehaviour 
 {
     public static SettingsManager instance = null;
 
@@ -37,11 +37,6 @@ public class SettingsManager : MonoBehaviour
             Destroy(this.gameObject);
         }
         DontDestroyOnLoad(this.gameObject);
-    }
-    // Use this for initialization
-    void Start () 
-	{
-        
     }
 
 
@@ -105,11 +100,11 @@ public class SettingsManager : MonoBehaviour
     }
     public void ChangeGraphics()
     {
-        switch (PlayerPrefsManager.GetGraphicsIndex())
+        switch (PlayerPrefsManager.GetGraphics())
         {
             case 0:
                 {
-                    PlayerPrefsManager.SetGraphicsIndex(1);
+                    PlayerPrefsManager.setGraphics(1);
                     QualitySettings.SetQualityLevel(1);
                     Debug.Log("Changed Graphics.");
                     graphicsTypeButtonText.text = "Normal";
@@ -117,7 +112,7 @@ public class SettingsManager : MonoBehaviour
                 }
             case 1:
                 {
-                    PlayerPrefsManager.SetGraphicsIndex(2);
+                    PlayerPrefsManager.setGraphics(2);
                     QualitySettings.SetQualityLevel(2);
                     Debug.Log("Changed Graphics.");
                     graphicsTypeButtonText.text = "High";
@@ -125,7 +120,7 @@ public class SettingsManager : MonoBehaviour
                 }
             case 2:
                 {
-                    PlayerPrefsManager.SetGraphicsIndex(0);
+                    PlayerPrefsManager.setGraphics(0);
                     QualitySettings.SetQualityLevel(0);
                     Debug.Log("Changed Graphics.");
                     graphicsTypeButtonText.text = "Low";
@@ -133,7 +128,7 @@ public class SettingsManager : MonoBehaviour
                 }
             default:
                 {
-                    PlayerPrefsManager.SetGraphicsIndex(0);
+                    PlayerPrefsManager.setGraphics(0);
                     QualitySettings.SetQualityLevel(0);
                     Debug.Log("Changed Graphics.");
                     graphicsTypeButtonText.text = "Low";
@@ -144,7 +139,7 @@ public class SettingsManager : MonoBehaviour
 
     public void ChangeSensitivity()
     {
-        switch (PlayerPrefsManager.getSensitivity())
+        switch (PlayerPrefsManager.GetSensitivity())
         {
             case 1:
                 {
@@ -209,15 +204,15 @@ public class SettingsManager : MonoBehaviour
 
     public void ToggleSound()
     {
-        if(PlayerPrefsManager.GetSoundBool()) { PlayerPrefsManager.ToggleSound(false); SoundText.text = "Off"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOff; }
-        else if (!PlayerPrefsManager.GetSoundBool()) { PlayerPrefsManager.ToggleSound(true); SoundText.text = "On"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOn; }
+        if(PlayerPrefsManager.IsSoundOn()) { PlayerPrefsManager.ToggleSound(false); SoundText.text = "Off"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOff; }
+        else if (!PlayerPrefsManager.IsSoundOn()) { PlayerPrefsManager.ToggleSound(true); SoundText.text = "On"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOn; }
         else { Debug.LogError("PROBLEM: Music value unable to access from PLayerPrefs"); }
     }
 
     public void ToggleMusic()
     {
-        if (PlayerPrefsManager.GetMusicBool()) { PlayerPrefsManager.ToggleMusic(false); musicText.text = "Off"; musicText.transform.parent.GetComponent<Image>().sprite = MusicOff; }
-        else if (!PlayerPrefsManager.GetMusicBool()) { PlayerPrefsManager.ToggleMusic(true); musicText.text = "On"; musicText.transform.parent.GetComponent<Image>().sprite = MusicOn; }
+        if (PlayerPrefsManager.IsMusicOn()) { PlayerPrefsManager.ToggleMusic(false); musicText.text = "Off"; musicText.transform.parent.GetComponent<Image>().sprite = MusicOff; }
+        else if (!PlayerPrefsManager.IsMusicOn()) { PlayerPrefsManager.ToggleMusic(true); musicText.text = "On"; musicText.transform.parent.GetComponent<Image>().sprite = MusicOn; }
         else { Debug.LogError("PROBLEM: Music value unable to access from PLayerPrefs"); }
     }
 }

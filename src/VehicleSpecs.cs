@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -172,6 +173,15 @@ public class VehicleSpecs : MonoBehaviour {
     public void RepairCar() {
         ImpactHitsManager.Instance.RepairCar();
         vehicleController.repairNow = true;
+    }
+
+    /// <summary>
+    /// Stops the car after the wait and shows the stars earned
+    /// </summary>
+    public IEnumerator MissionCompleteCar(float _waitTime, int _stars) {
+        yield return new WaitForSeconds(_waitTime);
+        ZeroVelocity();
+        GameManager.instance.MissionCompleteGUIManager(_stars, true);
     }
 
     public float GetSpeed() {

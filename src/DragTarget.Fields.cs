@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class DragTarget : MonoBehaviour
+{
+    private Vector3 offset;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Follow : MonoBehaviour
+{
+    private Vector3 targetLastPos;
+}

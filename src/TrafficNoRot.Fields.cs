@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class TrafficNoRot : MonoBehaviour
+{
+    private Vector3 position;
+}
