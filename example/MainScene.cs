@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using DG.Tweening;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -105,6 +106,11 @@ public static class MainScene
         BuildMissions(gm.missionParent.transform, gm.vehicleArray[0]);
         BuildWorld();
         Fill(gm, ui.transform);
+        foreach (var hidden in new[] { gm.MissionStartSequenceCanvas, gm.MissionEndSuccessSequenceCanvas, gm.MissionEndFailureSequenceCanvas,
+                     gm.CutsceneCanvas, gm._1StarsCanvas, gm._2StarsCanvas, gm._3StarsCanvas, gm.damagedCarDuringTestDriveCanvas })
+        {
+            hidden.SetActive(false);
+        }
 
         // The GameManager wakes last, as it calls on the other managers in its Awake.
         Sleeping.Remove(gm.gameObject);
@@ -151,6 +157,7 @@ public static class MainScene
         feedback.rewardPopupPrefab = Popup(prefabs, "RewardPopup");
         feedback.unlockPopupPrefab = Popup(prefabs, "UnlockPopup");
         Fill(feedback, feedbackCanvas);
+        feedback.ScoringCanvasElement.SetActive(false);
 
         var tips = Manager<RandomTextChooser>("RandomTextChooser");
         tips.AllTheTexts = new[]
@@ -198,7 +205,7 @@ public static class MainScene
         specs.brakes = brakes;
         specs.mileage = mileage;
         specs.toughness = toughness;
-        specs.materials = Asset<Material>(carName + "Paint");
+        specs.materials = new Material(new Shader()) { name = carName + "Paint" };
         car.AddComponent<RCC_CarControllerV3>();
         car.AddComponent<Rigidbody>();
         car.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
