@@ -410,12 +410,11 @@ public static class MainScene
         return asset;
     }
 
-    // Prefabs are kept far below the world, where nothing reaches them.
+    // Prefabs belong to no scene until they are instantiated.
     static Transform Prefabs()
     {
-        GameObject prefabs = GameObject.Find("Prefabs") ?? new GameObject("Prefabs");
-        prefabs.transform.position = new Vector3(0, -10000, 0);
-        return prefabs.transform;
+        if (!Named.ContainsKey("Prefabs")) Named["Prefabs"] = EngineHost.Prefab("Prefabs");
+        return Named["Prefabs"].transform;
     }
 
     static GameObject Popup(Transform parent, string name)
