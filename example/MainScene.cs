@@ -102,6 +102,9 @@ public static class MainScene
             Car("Car_Falcon", "Falcon", 5000, 0.7f, 0.6f, 0.7f, 0.6f, 0.4f, 0.2f),
             Car("Car_Titan", "Titan", 20000, 0.9f, 0.8f, 0.8f, 0.9f, 0.3f, 0.9f),
         };
+        // UnlockAllVehicles numbers each car by its sibling index, so the cars share a parent in array order.
+        Transform vehicles = new GameObject("Vehicles").transform;
+        foreach (var car in gm.vehicleArray) car.transform.SetParent(vehicles, false);
         gm.missionParent = Sleep(new GameObject("missionParent"));
         BuildMissions(gm.missionParent.transform, gm.vehicleArray[0]);
         BuildWorld();

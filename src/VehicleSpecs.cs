@@ -113,7 +113,7 @@ public class VehicleSpecs : MonoBehaviour {
         }
         // Abs counts reversing as distance. For example, speed 72 with samplingTime 1 adds 72 * 1
         // / 3600 = 0.02.
-        PlayerPrefsManager.ChangeDistanceTravelled(PlayerPrefsManager.GetDistanceTravelled()+((Mathf.Abs(vehicleController.speed) * samplingTime) / 3600 ));
+        PlayerPrefsManager.ChangeDistanceTravelled(((Mathf.Abs(vehicleController.speed) * samplingTime) / 3600 ));
 
 
         // No fuel is used in MissionState or when the fuel-removed status is set.

@@ -103,6 +103,7 @@ namespace UnityEngine
             Time.timeScale = 1f; Time.deltaTime = Time.unscaledDeltaTime = Time.fixedTime = 0f; Time.frameCount = 0;
             SceneManager.Reset();
             Input.Reset();
+            QualitySettings.SetQualityLevel(2);
         }
 
         public static void RegisterScene(int buildIndex, string name, Action build) => SceneManager.registered[buildIndex] = (name, build);
