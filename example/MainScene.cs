@@ -115,9 +115,13 @@ public static class MainScene
             hidden.SetActive(false);
         }
 
-        // The GameManager wakes last, as it calls on the other managers in its Awake.
+        // The GameManager wakes after the managers it calls in its Awake, and the SoundManager after it,
+        // as its Awake reads the sound setting that a first run saves.
+        GameObject sound = Sleeping.Find(go => go.name == "SoundManager");
         Sleeping.Remove(gm.gameObject);
+        Sleeping.Remove(sound);
         Sleeping.Add(gm.gameObject);
+        Sleeping.Add(sound);
         foreach (var go in Sleeping) go.SetActive(true);
     }
 
