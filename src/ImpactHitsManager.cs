@@ -57,6 +57,7 @@ public class ImpactHitsManager : Singleton<ImpactHitsManager>
         {
             return;
         }
+        _vehicleHitsCount = 0;
         if (gm.CurrentState == GameManager.GameState.FreeRoamState)
         {
             gm.ChangeGameState(GameManager.GameState.DamageState);

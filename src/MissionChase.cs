@@ -218,6 +218,7 @@ public partial class Mission : MonoBehaviour
         PlayerPrefsManager.ChangeCash(CashEarned);
 
         PlayerPrefsManager.MissionComplete(MissionIndex);
+        PlayerPrefsManager.AwardStarsForLevel(MissionIndex, StarsEarned);
         Debug.Log("Mission " + MissionIndex + PlayerPrefsManager.IsMissionCompleted(MissionIndex) +
             " IS COMPLETE");
         Debug.Log("Mission " + MissionIndex + " Is Completed, you earned " + CashEarned + "Total Cash is " +
@@ -359,6 +360,7 @@ public partial class Mission : MonoBehaviour
 
     private void ResetAllValues()
     {
+        CancelInvoke();
         _vehicleHitsCount = 0;
         _enemiesDestroyed = 0;
         _distanceToObject = 0;
