@@ -68,7 +68,7 @@ namespace DG.Tweening
             {
                 float f = k * n;
                 int i = Math.Min((int)f, n - 1);
-                Vector3 p = origin + pts[i] + (pts[i + 1] - pts[i]) * (f - i);
+                Vector3 p = k < 1 ? origin + pts[i] + (pts[i + 1] - pts[i]) * (f - i) : origin;
                 if (snapping && k < 1) p = new Vector3(MathF.Round(p.x), MathF.Round(p.y), MathF.Round(p.z));
                 target.localPosition = p;
             }, 1f, duration).SetEase(Ease.Linear).SetTarget(target);
