@@ -69,11 +69,7 @@ public class MenuRuleTests
     public void Fuel_RemovedInStoreAndInMission_DistanceStillCounted()
     {
         var gm = Play.Start();
-        Play.Press("BeginStateButton", 2);
-        Play.Press("StoreStateButton", 5);
-        Play.Press("StoreStateButton", 0);
-        Play.Press("BeginStateButton", 0);
-        Play.Wait(1.5f);
+        Play.StoreThenFreeRoam(5);
         Play.Drive(72);
         Play.Wait(1);
         Assert.Equal(0.02f, PlayerPrefsManager.GetDistanceTravelled(), 4);

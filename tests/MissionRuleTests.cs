@@ -117,11 +117,7 @@ public class MissionRuleTests
     {
         Play.Start();
         var gm = Play.Game;
-        Play.Press("BeginStateButton", 2);
-        Play.Press("StoreStateButton", 6);
-        Play.Press("StoreStateButton", 0);
-        Play.Press("BeginStateButton", 0);
-        Play.Wait(1.5f);
+        Play.StoreThenFreeRoam(6);
         Play.Goto("HitEnemy");
         Play.Goto("Target1");
         Play.Goto("HitCash");
@@ -141,11 +137,7 @@ public class MissionRuleTests
         Assert.Equal(State.DamageState, gm.CurrentState);
 
         Play.Start();
-        Play.Press("BeginStateButton", 2);
-        Play.Press("StoreStateButton", 4);
-        Play.Press("StoreStateButton", 0);
-        Play.Press("BeginStateButton", 0);
-        Play.Wait(1.5f);
+        Play.StoreThenFreeRoam(4);
         MissionTests.Crash(6);
         Play.Goto("HitBomb");
         Assert.Equal(State.FreeRoamState, Play.Game.CurrentState);

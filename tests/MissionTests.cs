@@ -292,11 +292,7 @@ public class MissionTests
     {
         Play.Start();
         var gm = Play.Game;
-        Play.Press("BeginStateButton", 2);
-        Play.Press("StoreStateButton", 6);
-        Play.Press("StoreStateButton", 0);
-        Play.Press("BeginStateButton", 0);
-        Play.Wait(1.5f);
+        Play.StoreThenFreeRoam(6);
         Crash(4);
         Assert.Equal(State.FreeRoamState, gm.CurrentState);
         Crash(1);

@@ -34,6 +34,16 @@ public static class Play
         EngineHost.Step(EngineHost.FixedDeltaTime);
     }
 
+    /// <summary>From the Begin menu: the Store's buttons, Back, then Play, running until the engine has started.</summary>
+    public static void StoreThenFreeRoam(params int[] storeButtons)
+    {
+        Press("BeginStateButton", 2);
+        foreach (int button in storeButtons) Press("StoreStateButton", button);
+        Press("StoreStateButton", 0);
+        Press("BeginStateButton", 0);
+        Wait(1.5f);
+    }
+
     public static GameObject Car => Game.VehicleSpecsInstance.gameObject;
 
     public static void Drive(float kmh) => Car.GetComponent<RCC_CarControllerV3>().speed = kmh;
