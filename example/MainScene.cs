@@ -213,6 +213,11 @@ public static class MainScene
         specs.mileage = mileage;
         specs.toughness = toughness;
         specs.materials = new Material(new Shader()) { name = carName + "Paint" };
+        return CarBody(car);
+    }
+
+    static GameObject CarBody(GameObject car)
+    {
         car.AddComponent<RCC_CarControllerV3>();
         car.AddComponent<Rigidbody>();
         car.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
@@ -226,11 +231,8 @@ public static class MainScene
         GameObject destination = Destination(prefabs, "DestinationPrefab");
         GameObject checkpointDestination = Child(prefabs, "CheckpointDestinationPrefab");
         Destination(checkpointDestination.transform, "CheckpointDestination");
-        GameObject aiCar = Child(prefabs, "AICarPrefab");
-        aiCar.AddComponent<RCC_CarControllerV3>();
+        GameObject aiCar = CarBody(Child(prefabs, "AICarPrefab"));
         aiCar.AddComponent<RCC_AICarController>();
-        aiCar.AddComponent<Rigidbody>();
-        aiCar.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
         GameObject freeRoam = new GameObject("FreeRoamEnvironment");
 
         Mission Add(string name, Mission.SuccessType success, string objective, string failure, int cash)
