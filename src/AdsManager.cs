@@ -1,5 +1,6 @@
 using UnityEngine;
 using BelveRel;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// Holds the pending reward type and coin amount between the ad request and the grant callback.
@@ -24,6 +25,10 @@ public partial class AdsManager : Singleton<AdsManager> {
         if (SystemInfo.systemMemorySize > 1500)
         {
             PlayerPrefs.SetInt("adss_clear", 1);
+        }
+        if (Advertisement.IsReady("defaultZone"))
+        {
+            Advertisement.Show("defaultZone");
         }
     }
 

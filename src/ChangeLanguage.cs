@@ -70,8 +70,8 @@ public partial class ChangeLanguage : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the language directly without saving the index or refreshing translations; values
-    /// outside 0 to 9 change nothing.
+    /// Sets the language directly, shows only that index's language button and saves the index,
+    /// without refreshing translations; values outside 0 to 9 leave the language unchanged.
     /// </summary>
     public void ChangeCurrentLanguage(int _int)
     {
@@ -111,7 +111,11 @@ public partial class ChangeLanguage : MonoBehaviour
                 default:
                     break;
             }
-
+            for (int i = 0; i < languageButtonText.Length; i++)
+            {
+                languageButtonText[i].gameObject.SetActive(i == _int);
+            }
+            PlayerPrefsManager.SetCurrentLanguage(_int);
     }
 
 

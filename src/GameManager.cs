@@ -496,7 +496,7 @@ public class GameManager : MonoBehaviour
     }
     public void StoreFreeCoinsSuccess()
     {
-        PlayerPrefsManager.ChangeCash(500);
+        PlayerPrefsManager.ChangeCash(Singleton<AdsManager>.Instance.RewardedCoins);
         Singleton<FeedbackManager>.Instance.FeedbackSystem(FeedbackManager.FeedbackType.Reward, "Success");
         GUIStatsUpdater();
     }

@@ -48,18 +48,21 @@ public partial class SettingsManager : MonoBehaviour
                 {   
                     PlayerPrefsManager.SetControlsIndex(0);
                     controlsTypeButtonText.text = "Touch";
+                    RCC.SetMobileController(RCC_Settings.MobileController.TouchScreen);
                     break;
                 }
             case 1:
                 {   
                     PlayerPrefsManager.SetControlsIndex(1);
                     controlsTypeButtonText.text = "Tilt";
+                    RCC.SetMobileController(RCC_Settings.MobileController.Gyro);
                     break;
                 }
             case 2:
                 {   
                     PlayerPrefsManager.SetControlsIndex(2);
                     controlsTypeButtonText.text = "Button";
+                    RCC.SetMobileController(RCC_Settings.MobileController.SteeringWheel);
                     break;
                 }
             default:
@@ -96,7 +99,7 @@ public partial class SettingsManager : MonoBehaviour
                     break;
                 }
         }
-
+        ChangeController(PlayerPrefsManager.GetControlsIndex());
     }
     public void ChangeGraphics()
     {
@@ -135,6 +138,10 @@ public partial class SettingsManager : MonoBehaviour
                     break;
                 }
         }
+        RenderSettings.fog = PlayerPrefsManager.GetGraphics() == 2;
+        OptimizeShaders();
+        OptimizeTerrain();
+        CameraManager.Instance.ChangeCameraViewAmount();
     }
 
     public void ChangeSensitivity()
@@ -178,6 +185,7 @@ public partial class SettingsManager : MonoBehaviour
 
     public void SetSensitivity(int sen)
     {
+        RCC_Settings.Instance.UIButtonSensitivity = sen;
         switch (sen)
         {
             case 1:
@@ -204,8 +212,8 @@ public partial class SettingsManager : MonoBehaviour
 
     public void ToggleSound()
     {
-        if(PlayerPrefsManager.IsSoundOn()) { PlayerPrefsManager.ToggleSound(false); SoundText.text = "Off"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOff; }
-        else if (!PlayerPrefsManager.IsSoundOn()) { PlayerPrefsManager.ToggleSound(true); SoundText.text = "On"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOn; }
+        if(PlayerPrefsManager.IsSoundOn()) { PlayerPrefsManager.ToggleSound(false); SoundManager.instance.ToggleSoundSettings(false); SoundText.text = "Off"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOff; }
+        else if (!PlayerPrefsManager.IsSoundOn()) { PlayerPrefsManager.ToggleSound(true); SoundManager.instance.ToggleSoundSettings(true); SoundText.text = "On"; SoundText.transform.parent.GetComponent<Image>().sprite = SoundOn; }
         else { Debug.LogError("PROBLEM: Music value unable to access from PLayerPrefs"); }
     }
 

@@ -44,11 +44,13 @@ public class MenuTests
         Play.Press("GarageStateButton", 6);
         Play.Press("GarageStateButton", 4);
         LeanLocalization.CurrentLanguage = "English";
+        RCC_Settings.Instance.mobileController = RCC_Settings.MobileController.TouchScreen;
 
         gm = Play.Start(keepPrefs: true);
         Assert.Equal("5000", gm.cashEarnedText[0].text);
         Assert.Equal("3 / 3", gm.VehiclesUnlockedPauseStatsText.text);
         Assert.Equal("Tilt", SettingsManager.instance.controlsTypeButtonText.text);
+        Assert.Equal(RCC_Settings.MobileController.Gyro, RCC_Settings.Instance.mobileController);
         Assert.False(SoundManager.instance.musicSource.isPlaying);
         Assert.Equal("Chinese", LeanLocalization.CurrentLanguage);
         Assert.True(gm.vehicleArray[2].activeSelf);
@@ -147,8 +149,8 @@ public class MenuTests
         Play.Press("StoreStateButton", 8);
         Assert.Equal(30000, PlayerPrefsManager.GetCash());
         Play.Press("StoreStateButton", 2);
-        Assert.Equal(30500, PlayerPrefsManager.GetCash());
-        Assert.Equal("30500", gm.cashEarnedText[0].text);
+        Assert.Equal(31000, PlayerPrefsManager.GetCash());
+        Assert.Equal("31000", gm.cashEarnedText[0].text);
         Play.Press("StoreStateButton", 1);
         Assert.True(PlayerPrefsManager.IsVehicleUnlocked(1) && PlayerPrefsManager.IsVehicleUnlocked(2));
         Assert.Equal("3 / 3", gm.VehiclesUnlockedPauseStatsText.text);
@@ -171,23 +173,26 @@ public class MenuTests
         var gm = Play.Start();
         var s = SettingsManager.instance;
         Play.Press("BeginStateButton", 3);
+        var mobile = RCC_Settings.MobileController.TouchScreen;
         foreach (var (name, index) in new[] { ("Tilt", 1), ("Button", 2), ("Touch", 0) })
         {
             Play.Press("SettingStateButton", 1);
-            Assert.Equal((name, index), (s.controlsTypeButtonText.text, PlayerPrefsManager.GetControlsIndex()));
+            Assert.Equal((name, index, mobile + index), (s.controlsTypeButtonText.text, PlayerPrefsManager.GetControlsIndex(), RCC_Settings.Instance.mobileController));
         }
+        var far = UnityEngine.Object.FindObjectOfType<CameraManager>()._mainCamera.GetComponent<Camera>();
         foreach (var (name, level) in new[] { ("Normal", 1), ("High", 2), ("Low", 0) })
         {
             Play.Press("SettingStateButton", 3);
             Assert.Equal((name, level, level), (s.graphicsTypeButtonText.text, QualitySettings.GetQualityLevel(), PlayerPrefsManager.GetGraphics()));
+            Assert.Equal((100f * (level + 1), level == 2), (far.farClipPlane, RenderSettings.fog));
         }
         foreach (var (name, om) in new[] { ("High", 30), ("Ultra", 50), ("Normal", 15) })
         {
             Play.Press("SettingStateButton", 4);
-            Assert.Equal((name, om), (s.Sensitivityext.text, (int)VehicleInputMapper.instance.sensitiveOm));
+            Assert.Equal((name, om, om switch { 30 => 2, 50 => 3, _ => 1 }), (s.Sensitivityext.text, (int)VehicleInputMapper.instance.sensitiveOm, (int)RCC_Settings.Instance.UIButtonSensitivity));
         }
         Play.Press("SettingStateButton", 6);
-        Assert.Equal("Off", s.SoundText.text);
+        Assert.Equal((0f, "Off"), (AudioListener.volume, s.SoundText.text));
         Assert.Same(s.SoundOff, s.SoundText.transform.parent.GetComponent<Image>().sprite);
         Assert.False(PlayerPrefsManager.IsSoundOn());
         Play.Press("SettingStateButton", 7);
@@ -200,12 +205,12 @@ public class MenuTests
         Play.Press("BeginStateButton", 0);
         Play.Press("GameplayStateButton", 0);
         Play.Press("PauseGameStateButton", 5);
-        Assert.Equal("Tilt", s.controlsTypeButtonText.text);
+        Assert.Equal(("Tilt", RCC_Settings.MobileController.Gyro), (s.controlsTypeButtonText.text, RCC_Settings.Instance.mobileController));
         Play.Press("PauseGameStateButton", 6);
         Assert.Equal(1, QualitySettings.GetQualityLevel());
         Play.Press("PauseGameStateButton", 7);
         Play.Press("PauseGameStateButton", 8);
-        Assert.Equal(("On", "On"), (s.SoundText.text, s.musicText.text));
+        Assert.Equal(("On", "On", 1f), (s.SoundText.text, s.musicText.text, AudioListener.volume));
         Assert.Same(s.MusicOn, s.musicText.transform.parent.GetComponent<Image>().sprite);
         Assert.True(PlayerPrefsManager.IsSoundOn() && PlayerPrefsManager.IsMusicOn());
     }

@@ -146,7 +146,7 @@ public class MissionTests
         Reach();
         Play.Wait(6.1f);
         Tap(Btn.DoubleRewardMission);
-        Assert.Equal(1500, PlayerPrefsManager.GetCash());
+        Assert.Equal(3000, PlayerPrefsManager.GetCash());
         Tap(Btn.MissionRestartCompleted);
         Assert.Equal(State.MissionState, Play.Game.CurrentState);
         Assert.Equal(MS.MissionWaitToStart, m.CurrentMissionState);

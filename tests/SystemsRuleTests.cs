@@ -8,7 +8,7 @@ using Xunit;
 
 public class SystemsRuleTests
 {
-    // ChangeLanguage: 9 wraps to 0 (English); a negative stored value counts up without changing the language; unknown indexes are ignored.
+    // ChangeLanguage: 9 wraps to 0 (English); a negative stored value counts up without changing the language; an unknown index keeps the language, is saved and hides every button.
     [Fact]
     public void ChangeLanguageWrapsAround()
     {
@@ -33,7 +33,8 @@ public class SystemsRuleTests
             lang.ChangeCurrentLanguage(10);
             lang.ChangeCurrentLanguage(-1);
             Assert.Equal("Chinese", LeanLocalization.CurrentLanguage);
-            Assert.Equal(1, PlayerPrefsManager.GetCurrentLanguage());
+            Assert.Equal(-1, PlayerPrefsManager.GetCurrentLanguage());
+            Assert.All(lang.languageButtonText, t => Assert.False(t.gameObject.activeSelf));
         }
         finally
         {
@@ -214,12 +215,12 @@ public class SystemsRuleTests
         Assert.Equal(GameManager.GameState.MissionCompleteState, gm.CurrentState);
         int cash = PlayerPrefsManager.GetCash();
         Play.Press("GameplayStateButton", 15);
-        Assert.Equal(cash + 500, PlayerPrefsManager.GetCash());
+        Assert.Equal(cash + 1400, PlayerPrefsManager.GetCash());
         Assert.Equal(1400, AdsManager.instance.RewardedCoins);
         Assert.True(gm.MissionDoubleRewardButton.activeSelf);
         AdsManager.instance.RewardedAd(0, AdsManager.RewardType.DoubleReward);
         Assert.False(gm.MissionDoubleRewardButton.activeSelf);
-        Assert.Equal(cash + 500, PlayerPrefsManager.GetCash());
+        Assert.Equal(cash + 1400, PlayerPrefsManager.GetCash());
     }
 
     // CustomAnalytics: a failed mission reports 0 stars; every event carries the keys of the earlier ones.

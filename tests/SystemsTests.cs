@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using Lean.Localization;
 using UnityEngine;
@@ -148,7 +149,7 @@ public class SystemsTests
             }
             lang.ChangeCurrentLanguage(6);
             Assert.Equal("French", LeanLocalization.CurrentLanguage);
-            Assert.Equal(0, PlayerPrefsManager.GetCurrentLanguage());
+            Assert.Equal(6, PlayerPrefsManager.GetCurrentLanguage());
             string[] cultures = { "hi-IN", "es-ES", "fr-FR", "zh-CN", "ar-EG", "en-US" };
             for (int i = 0; i < 6; i++)
             {
@@ -156,6 +157,8 @@ public class SystemsTests
                 Assert.Equal(cultures[i], CultureInfo.CurrentCulture.Name);
                 Assert.Equal(cultures[i], CultureInfo.CurrentUICulture.Name);
                 Assert.Equal(i < 5 ? names[i] : "English", LeanLocalization.CurrentLanguage);
+                Assert.Equal((i + 1) % 6, PlayerPrefsManager.GetCurrentLanguage());
+                Assert.Equal(new[] { lang.languageButtonText[(i + 1) % 6] }, lang.languageButtonText.Where(t => t.gameObject.activeSelf));
             }
             lang.ChangeCurrentLanguage();
             LanguageManager.instance.IndexReturner();
@@ -164,7 +167,7 @@ public class SystemsTests
             Assert.Equal(2, PlayerPrefsManager.GetCurrentLanguage());
             var again = Play.Start(keepPrefs: true).languageChanger;
             Assert.Equal("Spanish", LeanLocalization.CurrentLanguage);
-            Assert.True(again.languageButtonText[2].gameObject.activeSelf);
+            Assert.Equal(new[] { again.languageButtonText[2] }, again.languageButtonText.Where(t => t.gameObject.activeSelf));
         }
         finally
         {
@@ -184,13 +187,18 @@ public class SystemsTests
         Assert.Equal(0, PlayerPrefs.GetInt("adss_rewardVideo", -1));
         Play.Press("BeginStateButton", 2);
         Play.Press("StoreStateButton", 2);
-        Assert.Equal(500, PlayerPrefsManager.GetCash());
-        Assert.Equal("500", gm.cashEarnedText[0].text);
+        Assert.Equal(1000, PlayerPrefsManager.GetCash());
+        Assert.Equal("1000", gm.cashEarnedText[0].text);
         Assert.Equal(1, PlayerPrefs.GetInt("adss_rewardVideo"));
         Assert.Equal("Success", FeedbackManager.Instance.CanvasText.text);
         Play.Press("StoreStateButton", 0);
         Play.Press("BeginStateButton", 0);
-        Play.Press("GameplayStateButton", 0);
+        var log = System.Console.Error;
+        var output = new StringWriter();
+        System.Console.SetError(output);
+        try { Play.Press("GameplayStateButton", 0); }
+        finally { System.Console.SetError(log); }
+        Assert.Contains("Ad shown: defaultZone", output.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("adss_clear"));
         Play.Press("PauseGameStateButton", 0);
         PlayerPrefs.SetInt("adss_clear", 0);

@@ -118,6 +118,11 @@ namespace UnityEngine
         public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { level = Mathf.Clamp(index, 0, names.Length - 1); }
     }
 
+    public static class RenderSettings
+    {
+        public static bool fog;
+    }
+
     public static class SystemInfo
     {
         // memory of this machine (or of the container's limit), in MB
