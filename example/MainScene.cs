@@ -284,11 +284,13 @@ public static class MainScene
         escape.isFailureTime = true;
         escape.failureTime = 40;
         escape.StarsAreEarnedBy = Mission.StarsBasedOn.Distance;
+        escape.StarsAwardingNumbers = new[] { 200, 120, 110, 105 };
         var survive = Add("Survivor", Mission.SuccessType.TimeStayed, "Keep driving for 20 s", "Three hits fail it", 600);
         survive.successTimeStayed = 20;
         survive.isFailureDamage = true;
         survive.failureDamage = 3;
         survive.StarsAreEarnedBy = Mission.StarsBasedOn.DamageControl;
+        survive.StarsAwardingNumbers = new[] { 5, 3, 2, 1 };
         survive.ScriptedRacingMission.MissionValues.CheckDamage = true;
         survive.ScriptedRacingMission.MissionValues.MaxDamage = 3;
         var wreck = Add("Wrecker", Mission.SuccessType.DestructionOfObjects, "Destroy 2 targets", "Within 90 s", 1500);
@@ -296,6 +298,7 @@ public static class MainScene
         wreck.isFailureTime = true;
         wreck.failureTime = 90;
         wreck.StarsAreEarnedBy = Mission.StarsBasedOn.EnemiesDestroyed;
+        wreck.StarsAwardingNumbers = new[] { 0, 1, 1, 1 };
         var speed = Add("Speed Trap", Mission.SuccessType.Speed, "Pass 120 km/h", "Destroy nothing", 700);
         speed.successSpeed = 120;
         speed.isFailureDestruction = true;

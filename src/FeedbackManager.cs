@@ -37,17 +37,18 @@ public partial class FeedbackManager : Singleton<FeedbackManager>
     /// </summary>
     public IEnumerator FeedbackEnumerator( float _waitTime , FeedbackType _feedback , string _text ,  TextType _type)
     {
+        UnityEngine.UI.Text shownText = _type == TextType.Small ? SmallText : CanvasText;
         switch (_feedback)
         {
             case FeedbackType.Normal:
-                CanvasText.color = GradientLooks[0];
+                shownText.color = GradientLooks[0];
                 break;
 
             case FeedbackType.Reward:
-                CanvasText.color = GradientLooks[1];
+                shownText.color = GradientLooks[1];
                 break;
             case FeedbackType.Penalty:
-                CanvasText.color = GradientLooks[2];
+                shownText.color = GradientLooks[2];
                 break;
         }
 

@@ -1526,8 +1526,8 @@ public class GameManager : MonoBehaviour
         {
             case GarageStateButtons.Play:
                 {
-                    ChangeGameState(GameState.FreeRoamState);
                     carChanger(PlayerPrefsManager.GetSelectedVehicle());
+                    ChangeGameState(GameState.FreeRoamState);
                     break;
                 }
             case GarageStateButtons.TestDrive:

@@ -59,6 +59,7 @@ public class LoadingScript : MonoBehaviour {
             loadingText.text = "Loading  " + (int)(ao.progress * 50) + "%";
             if (ao.progress == 0.9f) {
                 loadingImage.fillAmount = .5f;
+                ao.allowSceneActivation = true;
             }
 
             Debug.Log(ao.progress);
@@ -89,6 +90,7 @@ public class LoadingScript : MonoBehaviour {
         loadingScreenBG.SetActive(true);
         progBar.gameObject.SetActive(true);
         loadingText.gameObject.SetActive(true);
+        loadingImage.gameObject.SetActive(true);
         // These are build indices 2 and 3, and 3 is loaded additively on top of 2.
         StartCoroutine(LoadLevelWithRealProgress(2,3));
 

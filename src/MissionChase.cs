@@ -239,6 +239,7 @@ public partial class Mission : MonoBehaviour
 
     public void EndMission()
     {
+        CancelInvoke();
         GameManager.instance.ChangeGameState(GameManager.GameState.FreeRoamState);
         ActivateEnvironment(false, DeactivateFreeRoam);
         SetFinalDestination(false);

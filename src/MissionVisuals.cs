@@ -51,10 +51,11 @@ public class MissionVisuals : MonoBehaviour
         Debug.Log("GoT Called");
         StarSpriteRenderer.transform.rotation = _transform.rotation;
         _textMesh.transform.rotation = _transform.rotation;
+        VisualsGameObject.SetActive(true);
     }
 
     void HideVisuals()
     {
-        
+        VisualsGameObject.SetActive(false);
     }
 }

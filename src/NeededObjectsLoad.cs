@@ -16,7 +16,7 @@ public class NeededObjectsLoad : MonoBehaviour {
         SceneObjects = NecessaryScene.GetRootGameObjects();
         
         foreach (GameObject sceneObject in SceneObjects) {
-            SceneManager.MoveGameObjectToScene(sceneObject , NecessaryScene);
+            SceneManager.MoveGameObjectToScene(sceneObject , gameObject.scene);
         }
         
         SceneManager.UnloadScene(NecessaryScene);

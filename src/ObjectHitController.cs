@@ -78,6 +78,7 @@ public class ObjectHitController : MonoBehaviour
                     break;
                 case ObjectHitType.Treasure:
                     Exploder.Utils.ExploderSingleton.ExploderInstance.ExplodeObject(AncestorObject);
+                    ImpactHitsManager.Instance.ObjectHitManager(CurrentHitType, CashPrize);
                     FeedbackManager.Instance.FeedbackSystem(FeedbackManager.FeedbackType.Reward, "Found Treasure + " + CashPrize);
                     FeedbackManager.Instance.SmallTextFeedback(FeedbackManager.FeedbackType.Normal, PlayerPrefsManager.GetHitTreasureCount()+ " / " + PlayerPrefsManager.GetTotalTreasure());
                     break;

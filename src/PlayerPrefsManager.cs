@@ -260,11 +260,13 @@ public class PlayerPrefsManager : MonoBehaviour
         {
             if (!PlayerPrefs.HasKey(MISSION_STARS+LevelToCheck))
             {
+                ChangeStars(awardStars);
                 PlayerPrefsX.SetInt(MISSION_STARS+LevelToCheck,awardStars);
                 Debug.Log("Awarded Stars, New "+PlayerPrefsX.GetInt(MISSION_STARS+LevelToCheck));
             }
             else if (PlayerPrefsX.GetInt(MISSION_STARS+LevelToCheck)<awardStars)
             {
+                ChangeStars(awardStars-PlayerPrefsX.GetInt(MISSION_STARS+LevelToCheck));
                 PlayerPrefsX.SetInt(MISSION_STARS+LevelToCheck,awardStars);
                 Debug.Log("Awarded Stars, New More "+PlayerPrefsX.GetInt(MISSION_STARS+LevelToCheck));
             }

@@ -14,9 +14,8 @@ public class SpeedGUI : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-		// The car is looked up the first time it is missing, then cached.
-		if (!car)
-			car = GameManager.instance.VehicleSpecsInstance.GetComponent<RCC_CarControllerV3>();
+		// The current car is looked up each frame.
+		car = GameManager.instance.VehicleSpecsInstance.GetComponent<RCC_CarControllerV3>();
 		// Speed is floored, so 59.9 shows 59.
 		speedText.text = Mathf.FloorToInt(car.speed).ToString ();
 

@@ -22,7 +22,7 @@ public class MenuRuleTests
         Assert.Equal(0f, PlayerPrefsManager.GetDistanceTravelled());
     }
 
-    // PlayerPrefsManager: stars are saved only for a completed mission and kept only when better; a mission counts once.
+    // PlayerPrefsManager: stars are saved only for a completed mission and kept only when better, the total rising with them; a mission counts once.
     [Fact]
     public void Prefs_MissionStarsKeptWhenBetter_CompletionCountedOnce()
     {
@@ -38,6 +38,7 @@ public class MenuRuleTests
         {
             PlayerPrefsManager.AwardStarsForLevel(3, award);
             Assert.Equal(kept, PlayerPrefsManager.GetStarsForLevel(3));
+            Assert.Equal(kept, PlayerPrefsManager.GetStars());
         }
     }
 

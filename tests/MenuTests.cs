@@ -132,10 +132,13 @@ public class MenuTests
         Play.Press("GarageStateButton", 4);
         Assert.Equal(State.BeginState, gm.CurrentState);
         Play.Press("BeginStateButton", 1);
+        Play.Press("GarageStateButton", 5);
         Play.Press("GarageStateButton", 0);
         Assert.Equal(State.FreeRoamState, gm.CurrentState);
         Assert.Same(gm.vehicleArray[1], Play.Car);
         Assert.True(Play.Car.activeSelf);
+        Play.Wait(1.5f);
+        Assert.True(Play.Car.GetComponent<RCC_CarControllerV3>().engineRunning);
     }
 
     // Job 4: the store's packs, unlocks, removals and rewarded video, and Back to where it was opened from.
@@ -307,6 +310,8 @@ public class MenuTests
         Assert.Equal((State.MissionState, 1f), (gm.CurrentState, Time.timeScale));
         Play.Press("GameplayStateButton", 0);
         Play.Press("PauseGameStateButton", 2);
+        Assert.Equal(State.FreeRoamState, gm.CurrentState);
+        Play.Wait(80);
         Assert.Equal(State.FreeRoamState, gm.CurrentState);
 
         Play.Press("GameplayStateButton", 0);

@@ -84,16 +84,17 @@ public class MissionTests
         Assert.Equal(1000, PlayerPrefsManager.GetCash());
         Assert.True(PlayerPrefsManager.IsMissionCompleted(0));
         Assert.Equal(3, PlayerPrefsManager.GetStarsForLevel(0));
+        Assert.Equal(3, PlayerPrefsManager.GetStars());
     }
 
-    // Job 9: each success type completes its mission.
+    // Job 9: each success type completes its mission, earning 1 to 3 stars.
     [Fact]
     public void Mission_EachSuccessTypeCompletes()
     {
         Action[] objectives =
         {
             Reach,
-            () => { Reach(); Play.Wait(3.1f); },
+            () => { Play.Drive(40); Play.Wait(0.1f); Play.Drive(0); Reach(); Play.Wait(3.1f); },
             () => { Play.Drive(100); Play.Wait(3); Play.Drive(0); },
             () => Play.Wait(20),
             () => { Play.Goto("Target1"); Play.Goto("Target2"); },
@@ -105,6 +106,7 @@ public class MissionTests
             var m = Accept(i);
             objectives[i]();
             Assert.Equal(MS.MissionWaitToEnd, m.CurrentMissionState);
+            Assert.InRange(m.StarsEarned, 1, 3);
             Play.Wait(6.1f);
             Assert.Equal(State.MissionCompleteState, Play.Game.CurrentState);
             Assert.True(PlayerPrefsManager.IsMissionCompleted(i));
@@ -264,8 +266,10 @@ public class MissionTests
         Assert.Equal(10000, PlayerPrefsManager.GetCash());
         Play.Goto("HitCash");
         Assert.Equal("10250", gm.cashEarnedText[0].text);
+        Play.Goto("HitTreasure");
+        Assert.Equal(("10500", "Found Treasure + 250"), (gm.cashEarnedText[0].text, fb.CanvasText.text));
         Crash(1);
-        Assert.Equal(10200, PlayerPrefsManager.GetCash());
+        Assert.Equal(10450, PlayerPrefsManager.GetCash());
 
         var cps = UnityEngine.Object.FindObjectOfType<Checkpoint>().CPArray;
         Play.Goto("CheckpointObject1000");

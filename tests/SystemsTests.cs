@@ -80,12 +80,12 @@ public class SystemsTests
     {
         var gm = Play.Start();
         var fb = FeedbackManager.Instance;
-        fb.SmallTextFeedback(FeedbackManager.FeedbackType.Normal, "1 / 5");
         fb.FeedbackSystem(FeedbackManager.FeedbackType.Penalty, "Crash");
+        fb.SmallTextFeedback(FeedbackManager.FeedbackType.Normal, "1 / 5");
         Assert.True(fb.CanvasText.gameObject.activeSelf && fb.SmallText.gameObject.activeSelf);
         Assert.Equal("Crash", fb.CanvasText.text);
         Assert.Equal("1 / 5", fb.SmallText.text);
-        Assert.Equal(Color.red, fb.CanvasText.color);
+        Assert.Equal((Color.red, Color.white), (fb.CanvasText.color, fb.SmallText.color));
         Play.Wait(3.2f);
         Assert.False(fb.CanvasText.gameObject.activeSelf || fb.SmallText.gameObject.activeSelf);
         fb.ContinuosFeedBack("Keep going");

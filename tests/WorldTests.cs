@@ -47,6 +47,7 @@ public class WorldTests
         PlayerPrefsManager.MissionComplete(0);
         PlayerPrefsManager.AwardStarsForLevel(0, 2);
         var gm = Play.Start(keepPrefs: true);
+        Assert.Equal("2", gm.starsEarnedText[0].text);
         var ui = UIManager.Instance;
         Assert.Equal(("420", "0", "0"), (ui.Drift.text, ui.Airtime.text, ui.HighSpeed.text));
         var pulse = ui.Drift.GetComponent<DOTweenAnimation>();
@@ -144,13 +145,29 @@ public class WorldTests
         visuals.StarSprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
         visuals.StarSpriteRenderer = new GameObject("Stars").AddComponent<SpriteRenderer>();
         visuals._textMesh = new GameObject("Name").AddComponent<TextMeshPro>();
+        visuals.VisualsGameObject = new GameObject("MissionGlow");
         Play.Wait(0.1f);
+        Assert.False(visuals.VisualsGameObject.activeSelf);
         Assert.Same(visuals.StarSprites[2], visuals.StarSpriteRenderer.sprite);
         Assert.Equal("Harbour Run", visuals._textMesh.text);
         Play.Car.transform.rotation = Quaternion.Euler(0, 90, 0);
         Play.Goto("Mission0_ReachPoint");
         Assert.Same(gm.missionStars.StarsSprites[2], gm.missionStars.GetComponent<Image>().sprite);
         Assert.Equal(90f, visuals._textMesh.transform.eulerAngles.y, 2);
+        Assert.True(visuals.VisualsGameObject.activeSelf);
+        Play.Press("GameplayStateButton", 7);
+        Place(new Vector3(0, 0, -150));
+        Assert.False(visuals.VisualsGameObject.activeSelf);
+
+        PlayerPrefsManager.ChangeCash(1000);
+        Play.Press("GameplayStateButton", 0);
+        Play.Press("PauseGameStateButton", 3);
+        Play.Press("BeginStateButton", 1);
+        Play.Press("GarageStateButton", 5);
+        Play.Press("GarageStateButton", 2);
+        Play.Drive(80);
+        Play.Wait(0.1f);
+        Assert.Equal("80", speed.speedText.text);
     }
 
     // Job 21: CarTriggerEvent's four events; VehicleScore; VehicleSpecs' free-roam reset, stop, release and reset point.
@@ -266,29 +283,18 @@ public class WorldTests
         Assert.Equal(new[] { true, false, false }, Panels());
     }
 
-    // Job 23: GameInitiate and ScreenChanger load the next scene; LoadingScript's progress (held at 45%: its first load is
-    // never let in); NeededObjectsLoad unloads a scene.
+    // Job 23: GameInitiate and ScreenChanger load the next scene; LoadingScript loads two scenes with its progress, then
+    // PlayLevel; NeededObjectsLoad keeps the other scene's objects and unloads it.
     [Fact]
     public void SceneLoading_MovesThroughTheScenes()
     {
         Play.Empty();
-        LoadingScript loader = null;
         EngineHost.RegisterScene(1, "Garage", () =>
         {
             Box("Exit", Vector3.zero).AddComponent<ScreenChanger>();
             Box("Player", new Vector3(0, 0, 10), false).tag = "Player";
         });
-        EngineHost.RegisterScene(2, "Loading", () =>
-        {
-            loader = new GameObject("Loader").AddComponent<LoadingScript>();
-            loader.loadingScreenBG = new GameObject("LoadingBG");
-            loader.progBar = new GameObject("ProgBar").AddComponent<Slider>();
-            loader.loadingText = new GameObject("LoadingText").AddComponent<Text>();
-            loader.loadingImage = new GameObject("LoadingImage").AddComponent<Image>();
-            loader.textIndicator = new GameObject("TextIndicator").AddComponent<Text>();
-            loader.LoadingDoneGameObject = new GameObject("LoadingDone");
-            foreach (var go in new[] { loader.loadingScreenBG, loader.progBar.gameObject, loader.loadingText.gameObject, loader.LoadingDoneGameObject }) go.SetActive(false);
-        });
+        EngineHost.RegisterScene(2, "World", () => new GameObject("Road"));
         EngineHost.RegisterScene(3, "Needed", () => new GameObject("Needed").AddComponent<NeededObjectsLoad>().LevelToLoad = 0);
         var start = new GameObject("Start").AddComponent<GameInitiate>();
         start.LoadingScreen = new GameObject("LoadingScreen");
@@ -303,24 +309,37 @@ public class WorldTests
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.True(player == null);
 
+        var loader = new GameObject("Loader").AddComponent<LoadingScript>();
+        UnityEngine.Object.DontDestroyOnLoad(loader.gameObject);
+        T Part<T>(string name) where T : Component
+        {
+            var part = new GameObject(name);
+            part.transform.SetParent(loader.transform);
+            return part.AddComponent<T>();
+        }
+        loader.loadingScreenBG = Part<Image>("LoadingBG").gameObject;
+        loader.progBar = Part<Slider>("ProgBar");
+        loader.loadingText = Part<Text>("LoadingText");
+        loader.loadingImage = Part<Image>("LoadingImage");
+        loader.textIndicator = Part<Text>("TextIndicator");
+        loader.LoadingDoneGameObject = Part<Image>("LoadingDone").gameObject;
+        foreach (var go in new[] { loader.loadingScreenBG, loader.progBar.gameObject, loader.loadingText.gameObject, loader.LoadingDoneGameObject }) go.SetActive(false);
+        Play.Wait(0.02f);
         Assert.False(loader.loadingImage.gameObject.activeSelf);
         loader.StartGame();
-        Assert.True(loader.loadingScreenBG.activeSelf && loader.progBar.gameObject.activeSelf && loader.loadingText.gameObject.activeSelf);
+        Assert.True(loader.loadingScreenBG.activeSelf && loader.progBar.gameObject.activeSelf && loader.loadingText.gameObject.activeSelf && loader.loadingImage.gameObject.activeSelf);
         var shown = new List<(float, string)>();
         for (int i = 0; i < 100; i++)
         {
             Play.Wait(0.02f);
             shown.Add((loader.loadingImage.fillAmount, loader.loadingText.text));
         }
-        Assert.Equal(new[] { (0f, ""), (0f, "Loading  0%"), (0.225f, "Loading  22%"), (0.5f, "Loading  45%") }, shown.Distinct());
-        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
-        Assert.False(loader.LoadingDoneGameObject.activeSelf);
-
-        SceneManager.LoadScene(3, LoadSceneMode.Additive);
-        Play.Wait(0.1f);
+        Assert.Equal(new[] { (0f, ""), (0f, "Loading  0%"), (0.225f, "Loading  22%"), (0.5f, "Loading  45%"), (0.5f, "Loading  50%"), (0.725f, "Loading  72%"), (1f, "Loading  95%") }, shown.Distinct());
+        Assert.True(loader.LoadingDoneGameObject.activeSelf);
+        loader.PlayLevel();
         Assert.Equal(1, SceneManager.sceneCount);
         Assert.Equal("Needed", SceneManager.GetSceneAt(0).name);
-        Assert.True(loader == null);
+        Assert.Equal("Needed", GameObject.Find("Road").scene.name);
     }
 
     // Job 24: AIChaseCar chases the selected car after 3 s; TrafficNoRot stops its AI and honks at most once in 3 s; a mission's AI car chases.
