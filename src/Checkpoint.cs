@@ -22,9 +22,9 @@ public class Checkpoint : MonoBehaviour
     public void ChangeCheckpoint()
     {
         // The checkpoint just reached becomes the reset point before the index moves to the next
-        // one.
+        // one; after the last it starts again at the first.
         GameManager.instance.CurrentResetPoint = CPArray[CPIndex].transform;
-        CPIndex += 1;
+        CPIndex = (CPIndex + 1) % CPArray.Length;
         GameManager.instance.DestinationLookAtObject.Target = CPArray[CPIndex].transform;
 
         for (int i = 0; i < CPArray.Length; i++)

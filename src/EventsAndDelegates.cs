@@ -21,6 +21,11 @@ public class EventsAndDelegates : MonoBehaviour {
     }
 
     private void Start() {
-        Invoke("UnitSpawn", 5f);
+        Invoke(nameof(RaiseUnitSpawn), 5f);
+    }
+
+    // Invoke calls instance methods only, so this one raises the static event.
+    private void RaiseUnitSpawn() {
+        UnitSpawn();
     }
 }

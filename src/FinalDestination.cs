@@ -26,6 +26,7 @@ public class FinalDestination : MonoBehaviour
 
         if (timer >= stayTime)
         {
+            startTimer = false;
             GameManager.instance.DestinationManager();
         }
     }

@@ -506,7 +506,7 @@ public partial class Mission : MonoBehaviour
                     InstOrDestDestination(false);
                     break;
                 case SuccessType.DistanceToObject:
-                    _destGameObject.gameObject.SetActive(false);
+                    InstOrDestDestination(false);
                     break;
                 case SuccessType.TimeStayed:
                     break;
@@ -515,7 +515,7 @@ public partial class Mission : MonoBehaviour
                 case SuccessType.Speed:
                     break;
                 case SuccessType.StayPointCheckpoint:
-                    _destGameObject.gameObject.SetActive(false);
+                    InstOrDestDestination(false);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -606,7 +606,7 @@ public partial class Mission : MonoBehaviour
     {
         if (CurrentMissionState == MissionState.DuringMission)
         {
-            _timeSinceStart += _refreshSamplingTime;
+            _timeSinceStart += Time.deltaTime;
             HUDAndBars();
             if (isFailureTime)
             {

@@ -28,6 +28,7 @@ public class SpecialTreasureHit : MonoBehaviour
             FeedbackManager.Instance.FeedbackSystem(FeedbackManager.FeedbackType.Reward , "Found Hidden Reward, Congrates + 10000 coins!!"); 
             FeedbackManager.Instance.SmallTextFeedback(FeedbackManager.FeedbackType.Normal,
                 PlayerPrefsManager.GetHitSPTreasureCount().ToString() + " / " + PlayerPrefsManager.GetTotalSPTreasure().ToString());
+            AncestorObject.SetActive(false);
         }
     }
 }

@@ -6,6 +6,10 @@ public class rotThis : MonoBehaviour {
         EventsAndDelegates.onUnitSpawn += rotateThis;
     }
 
+    private void OnDestroy() {
+        EventsAndDelegates.onUnitSpawn -= rotateThis;
+    }
+
     /// <summary>
     /// true raises onUnitSpawn for every subscriber and false raises onUnitDestroy. This object
     /// reacts only to spawn.

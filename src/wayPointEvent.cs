@@ -13,6 +13,11 @@ public class wayPointEvent : MonoBehaviour
         EventsAndDelegates.onUnitDestroy += WaypointMovementBack;
     }
 
+    private void OnDestroy() {
+        EventsAndDelegates.onUnitSpawn -= WaypointMovement;
+        EventsAndDelegates.onUnitDestroy -= WaypointMovementBack;
+    }
+
     private void WaypointMovement() {
         GetComponent<DOTweenPath>().DOPlay();
         GetComponent<DOTweenAnimation>().DOPlay();

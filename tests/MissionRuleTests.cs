@@ -81,7 +81,7 @@ public class MissionRuleTests
         Assert.Equal(MS.MissionWaitToEnd, m.CurrentMissionState);
     }
 
-    // FinalDestination: a reverse-parking spot counts only a car facing within 45° of its back; leaving resets the stay timer.
+    // FinalDestination: a reverse-parking spot counts only a car facing within 45° of its back; leaving resets the stay timer, which stops once the stay is done.
     [Fact]
     public void FinalDestination_ReverseParkingAndStayTimer()
     {
@@ -109,6 +109,9 @@ public class MissionRuleTests
         Assert.Equal(MS.DuringMission, m.CurrentMissionState);
         Play.Wait(1.1f);
         Assert.Equal(MS.MissionWaitToEnd, m.CurrentMissionState);
+        float stayed = spot.GetComponent<FinalDestination>().timer;
+        Play.Wait(0.5f);
+        Assert.Equal(stayed, spot.GetComponent<FinalDestination>().timer);
     }
 
     // ImpactHitsManager outside missions: Cash pays; Bomb and Traffic count to the threshold, Traffic charged; RepairCar restarts the count; none once damage is removed.

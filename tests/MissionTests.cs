@@ -253,7 +253,7 @@ public class MissionTests
         FreeRoam();
         var gm = Play.Game;
         var fb = FeedbackManager.Instance;
-        GameObject fuel = GameObject.Find("FuelBox"), repair = GameObject.Find("RepairBox"), barrel = GameObject.Find("ExplosiveBarrel");
+        GameObject fuel = GameObject.Find("FuelBox"), repair = GameObject.Find("RepairBox"), barrel = GameObject.Find("ExplosiveBarrel"), treasure = GameObject.Find("SpecialTreasure");
         Play.Goto("FuelBox");
         Assert.Equal(1f, gm.VehicleSpecsInstance.GetFuelAmount());
         Assert.Equal("Got Fuel", fb.CanvasText.text);
@@ -264,6 +264,7 @@ public class MissionTests
         Assert.False(repair.activeSelf);
         Play.Goto("SpecialTreasure");
         Assert.Equal(10000, PlayerPrefsManager.GetCash());
+        Assert.False(treasure.activeSelf);
         Play.Goto("HitCash");
         Assert.Equal("10250", gm.cashEarnedText[0].text);
         Play.Goto("HitTreasure");
@@ -278,6 +279,9 @@ public class MissionTests
         Assert.Equal(new[] { false, true, false }, new[] { cps[0].activeSelf, cps[1].activeSelf, cps[2].activeSelf });
         Play.Goto("HitCheckPoint");
         Assert.True(cps[2].activeSelf);
+        Play.Goto("CheckpointObject1100");
+        Assert.Equal((cps[2].transform, cps[0].transform), (gm.CurrentResetPoint, gm.DestinationLookAtObject.Target));
+        Assert.True(cps[0].activeSelf);
 
         Play.Goto("WorldEnd");
         Assert.Equal(0.78f, Play.Car.transform.position.y, 3);

@@ -455,6 +455,15 @@ public class WorldTests
         Assert.Equal(Vector3.zero, mover.transform.position);
         Assert.Equal(1f, mover.transform.localScale.x, 0.001f);
         Assert.Equal(90f, spinner.transform.eulerAngles.y, 2);
+
+        // Destroyed listeners are left out, and EventsAndDelegates raises the spawn after 5 s.
+        UnityEngine.Object.Destroy(mover);
+        UnityEngine.Object.Destroy(spinner.gameObject);
+        var next = new GameObject("Next").AddComponent<rotThis>();
+        Anim(next.gameObject, DOTweenAnimationType.Rotate, new Vector3(0, 90, 0));
+        new GameObject("Events").AddComponent<EventsAndDelegates>();
+        Play.Wait(6.2f);
+        Assert.Equal(90f, next.transform.eulerAngles.y, 2);
     }
 
     // Job 26: DragTarget follows the mouse, TestingNewScripts runs ImageFill's countdown, SomeClass acts on its enum.

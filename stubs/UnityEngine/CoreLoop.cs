@@ -317,14 +317,12 @@ namespace UnityEngine
         {
             foreach (Timer t in timers.ToArray())
             {
-                // A repeat shorter than the frame runs as often as it fell due.
-                while (!t.dead && scaledTime + 1e-5 >= t.due)
-                {
-                    if (t.owner.destroyed) { t.dead = true; timers.Remove(t); break; }
-                    if (t.rate < 0) { t.dead = true; timers.Remove(t); } else t.due += t.rate;
-                    if (!Messages.Send(t.owner, t.name, null))
-                        Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.name + " couldn't be called.");
-                }
+                // As in Unity, a call runs at most once a frame, even when its repeat is shorter than the frame.
+                if (t.dead || scaledTime + 1e-5 < t.due) continue;
+                if (t.owner.destroyed) { t.dead = true; timers.Remove(t); continue; }
+                if (t.rate < 0) { t.dead = true; timers.Remove(t); } else t.due = Math.Max(t.due + t.rate, scaledTime + t.rate);
+                if (!Messages.Send(t.owner, t.name, null))
+                    Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.name + " couldn't be called.");
             }
         }
 
