@@ -70,7 +70,7 @@ public class CarDashboardObjects : MonoBehaviour {
         else
         {
             // RPM divided by 50 gives degrees on Z, e.g. 3000 RPM turns the needle to -60.
-            RPMNeedle.transform.rotation = Quaternion.Euler(RPMNeedle.transform.rotation.x, RPMNeedle.transform.rotation.x, -carController.engineRPM / 50f);
+            RPMNeedle.transform.rotation = Quaternion.Euler(RPMNeedle.transform.eulerAngles.x, RPMNeedle.transform.eulerAngles.y, -carController.engineRPM / 50f);
         }
 
     }

@@ -89,7 +89,7 @@ public partial class ChangeLanguage : MonoBehaviour
                     Debug.Log("CASE4????");
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo("ar-EG");
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("ar-EG");
-                    CultureInfo.DefaultThreadCurrentCulture = CultureInfo.GetCultureInfo("en-US");
+                    CultureInfo.DefaultThreadCurrentCulture = CultureInfo.GetCultureInfo("ar-EG");
 
                     Debug.Log("Change Case1 + " + Thread.CurrentThread.CurrentCulture);
 

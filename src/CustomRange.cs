@@ -74,8 +74,9 @@ public class CustomRangePlugin : ABSTweenPlugin<CustomRange, CustomRange, NoOpti
 
     public override void SetRelativeEndValue(TweenerCore<CustomRange, CustomRange, NoOptions> t)
     {
-        // Example: start (0,10) with change (20,100) gives end (20,110).
-        t.endValue = t.startValue + t.changeValue;
+        // Called before SetChangeValue, so the given end is the amount to add. Example: start (0,10)
+        // with end (20,100) gives end (20,110).
+        t.endValue = t.startValue + t.endValue;
     }
 
     public override void SetChangeValue(TweenerCore<CustomRange, CustomRange, NoOptions> t)

@@ -16,7 +16,7 @@ public partial class FeedbackManager : Singleton<FeedbackManager>
     //"type" tells the system which prefab to instantiate
     public void FeedbackSystem(FeedbackType type, string text, Text stat = null)
     {
-        GameObject obj = new GameObject();
+        GameObject obj = null;
 
         //show feedback prefab depending on feedback type
         switch (type)
@@ -47,7 +47,7 @@ public partial class FeedbackManager : Singleton<FeedbackManager>
 
 
             default:
-                break;
+                return;
         }
 
 

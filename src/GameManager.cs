@@ -369,16 +369,18 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    //Freeze the game while the application is paused
+    //Freeze the game while the application is paused, and give back the time scale it had
+    float _timeScaleBeforePause = 1f;
     private void OnApplicationPause(bool isPause)
     {
         if (isPause)
         {
+            _timeScaleBeforePause = Time.timeScale;
             Time.timeScale = 0;
         }
         else
         {
-            Time.timeScale = 1;
+            Time.timeScale = _timeScaleBeforePause;
         }
     }
     //Waiting Car to be Put to Place 
@@ -705,7 +707,10 @@ public class GameManager : MonoBehaviour
 
                     //Actions
                     FixUpGUI(GameState.MissionState);
-                    VehicleSpecsInstance.RepairCar();
+                    if (_previousState != GameState.PauseMissionState)
+                    {
+                        VehicleSpecsInstance.RepairCar();
+                    }
                     ToggleAllMissionIcons(false);
 
                     break;
@@ -1537,7 +1542,7 @@ public class GameManager : MonoBehaviour
                 }
             case GarageStateButtons.TestDrive_OK:
                 {
-                    if (PlayerPrefsManager.GetCash() > 500)
+                    if (PlayerPrefsManager.GetCash() >= 500)
                     {
                         PlayerPrefsManager.ChangeCash(-500);
 
@@ -1614,7 +1619,7 @@ public class GameManager : MonoBehaviour
 
             case GarageStateButtons.BuyVehicle:
                 {
-                    if (PlayerPrefsManager.GetCash() > VehicleSpecsInstance.carPrice)
+                    if (PlayerPrefsManager.GetCash() >= VehicleSpecsInstance.carPrice)
                     {
                         PlayerPrefsManager.UnlockVehicle(vehicleIndexNumber);
                         PlayerPrefsManager.ChangeCash(-VehicleSpecsInstance.carPrice);

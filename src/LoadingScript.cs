@@ -78,7 +78,7 @@ public class LoadingScript : MonoBehaviour {
                 
             }
 
-            Debug.Log(ao.progress);
+            Debug.Log(ao2.progress);
 
             yield return null;
         }

@@ -125,9 +125,9 @@ public class VehicleSpecs : MonoBehaviour {
     }
 
     private void fuelCalculations() {
-        // mileage must be above zero. For example, speed 90 with mileage 0.5 uses 90 / 1800 = 0.05
-        // per sample.
-        currentFuelAmount -= (vehicleController.speed / ((mileage)*3600));
+        // mileage must be above zero. For example, speed 90 (or -90 reversing) with mileage 0.5 uses
+        // 90 / 1800 = 0.05 per sample.
+        currentFuelAmount -= (Mathf.Abs(vehicleController.speed) / ((mileage)*3600));
         GameManager.instance.fuelAmountNeedle.fillAmount = GetFuelAmount();
         if (currentFuelAmount <= 0) {
             // Running dry switches to RefuelState only from free roam.

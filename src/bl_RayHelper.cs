@@ -17,6 +17,11 @@ public class bl_RayHelper : MonoBehaviour
         Debug.DrawRay(transform.position, fwd, Color.green);
         if (Physics.Raycast(transform.position, fwd, out hit, DistanceCheck))
         {
+            if (cacheHud != null && cacheHud != hit.transform.GetComponent<bl_Hud>())
+            {
+                cacheHud.Hide();
+                cacheHud = null;
+            }
             // A hud without ShowDynamically is neither shown nor cached.
             if (hit.transform.GetComponent<bl_Hud>() != null && hit.transform.GetComponent<bl_Hud>().HudInfo.ShowDynamically)
             {

@@ -102,32 +102,32 @@ public class MenuRuleTests
         Assert.False(gm.refuelCanvas.activeSelf);
     }
 
-    // GameManager: BuyVehicle and TestDrive_OK charge only when cash is above the price, else open the store.
+    // GameManager: BuyVehicle and TestDrive_OK charge only when cash covers the price, else open the store.
     [Fact]
-    public void Garage_ChargesOnlyWhenCashAbovePrice()
+    public void Garage_ChargesOnlyWhenCashCoversPrice()
     {
         var gm = Play.Start();
-        PlayerPrefsManager.ChangeCash(5000);
+        PlayerPrefsManager.ChangeCash(4999);
         Play.Press("BeginStateButton", 1);
         Play.Press("GarageStateButton", 5);
         Play.Press("GarageStateButton", 8);
         Assert.Equal(State.StoreState, gm.CurrentState);
-        Assert.Equal(5000, PlayerPrefsManager.GetCash());
+        Assert.Equal(4999, PlayerPrefsManager.GetCash());
         Assert.False(PlayerPrefsManager.IsVehicleUnlocked(1));
         PlayerPrefsManager.ChangeCash(1);
         Play.Press("StoreStateButton", 0);
         Play.Press("GarageStateButton", 5);
         Play.Press("GarageStateButton", 8);
         Assert.Equal(State.GarageState, gm.CurrentState);
-        Assert.Equal(1, PlayerPrefsManager.GetCash());
+        Assert.Equal(0, PlayerPrefsManager.GetCash());
         Assert.True(PlayerPrefsManager.IsVehicleUnlocked(1));
 
         PlayerPrefsManager.ChangeCash(499);
         Play.Press("GarageStateButton", 2);
-        Assert.Equal((State.StoreState, 500), (gm.CurrentState, PlayerPrefsManager.GetCash()));
+        Assert.Equal((State.StoreState, 499), (gm.CurrentState, PlayerPrefsManager.GetCash()));
         PlayerPrefsManager.ChangeCash(1);
         Play.Press("StoreStateButton", 0);
         Play.Press("GarageStateButton", 2);
-        Assert.Equal((State.TestDriveState, 1), (gm.CurrentState, PlayerPrefsManager.GetCash()));
+        Assert.Equal((State.TestDriveState, 0), (gm.CurrentState, PlayerPrefsManager.GetCash()));
     }
 }

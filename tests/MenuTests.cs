@@ -254,6 +254,9 @@ public class MenuTests
         Assert.Equal(0.4f, specs.currentFuelAmount, 4);
         Assert.Equal(0.4f, gm.fuelAmountNeedle.fillAmount, 4);
         Assert.True(Play.Car.transform.position.z > 40);
+        Play.Drive(-90);
+        Play.Wait(1);
+        Assert.Equal(0.35f, specs.currentFuelAmount, 4);
 
         Play.Drive(1800);
         Play.Wait(1);
@@ -284,6 +287,9 @@ public class MenuTests
         Assert.Equal(State.PauseFreeRoamState, gm.CurrentState);
         Assert.True(gm.pauseStateCanvas.activeSelf && gm.respawnButton.activeSelf && !gm.abortButton.activeSelf);
         Assert.Equal(("Free Roam", 0f), (gm.PauseHeaderText.text, Time.timeScale));
+        EngineHost.ApplicationPause(true);
+        EngineHost.ApplicationPause(false);
+        Assert.Equal(0f, Time.timeScale);
         Play.Press("PauseGameStateButton", 0);
         Assert.Equal((State.FreeRoamState, 1f), (gm.CurrentState, Time.timeScale));
         Play.Car.transform.position = new Vector3(40, 0, 300);
@@ -303,6 +309,10 @@ public class MenuTests
         Play.Wait(1.5f);
         Play.Goto("Mission0_ReachPoint");
         Play.Press("GameplayStateButton", 6);
+        Play.Car.GetComponent<RCC_CarControllerV3>().repairNow = false;
+        Play.Press("GameplayStateButton", 0);
+        Play.Press("PauseGameStateButton", 0);
+        Assert.False(Play.Car.GetComponent<RCC_CarControllerV3>().repairNow);
         Play.Press("GameplayStateButton", 0);
         Assert.Equal(State.PauseMissionState, gm.CurrentState);
         Assert.True(gm.abortButton.activeSelf && gm.restartButton.activeSelf && !gm.respawnButton.activeSelf);

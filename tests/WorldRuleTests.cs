@@ -39,7 +39,7 @@ public class WorldRuleTests
     }
 
     // CustomRangePlugin: From swaps start and end (adding the current value when relative), change is end less start,
-    // a relative end is start plus change, the speed is the duration, and each step adds change times the eased time.
+    // a relative end is start plus the given end, the speed is the duration, and each step adds change times the eased time.
     [Fact]
     public void CustomRangePlugin_FromRelativeChangeAndEvaluate()
     {
@@ -66,9 +66,13 @@ public class WorldRuleTests
         t.SetEase(Ease.InQuad);
         plugin.EvaluateAndApply(default, t, false, t.getter, t.setter, 2, t.startValue, new CustomRange(20, 90), 4, false, UpdateNotice.None);
         Assert.Equal(new[] { 5f, 32.5f, 0f, 10f }, Of(range, t.startValue));
+        var moved = new CustomRange(0, 10);
+        DOTween.To(plugin, () => moved, x => moved = x, new CustomRange(20, 100), 1).SetRelative();
+        Play.Wait(1.1f);
+        Assert.Equal(new[] { 20f, 110f }, Of(moved));
     }
 
-    // TreasureVisuals change only in free roam; bl_RayHelper shows only huds marked ShowDynamically.
+    // TreasureVisuals change only in free roam; bl_RayHelper shows only huds marked ShowDynamically and hides the last one on another hit.
     [Fact]
     public void Visuals_OnlyInFreeRoam_HudsOnlyWhenDynamic()
     {
@@ -93,11 +97,17 @@ public class WorldRuleTests
         Assert.True(visuals.VisualsGameObject.activeSelf);
 
         new GameObject("Ray").AddComponent<bl_RayHelper>().transform.position = new Vector3(0, 50, 0);
+        var seen = new GameObject("Seen").AddComponent<bl_Hud>();
+        seen.transform.position = new Vector3(0, 50, 10);
+        seen.gameObject.AddComponent<BoxCollider>();
         var label = new GameObject("Label").AddComponent<bl_Hud>();
         label.transform.position = new Vector3(0, 50, 20);
         label.gameObject.AddComponent<BoxCollider>();
         label.HudInfo.ShowDynamically = false;
         Play.Wait(0.1f);
-        Assert.False(label.shown);
+        Assert.True(seen.shown);
+        seen.transform.position = new Vector3(100, 50, 10);
+        Play.Wait(0.1f);
+        Assert.False(label.shown || seen.shown);
     }
 }
