@@ -6,49 +6,35 @@ public class ButtonManager : MonoBehaviour
     {
         Debug.Log(itemNumber);
 
-        GameManager.BeginStateButtons currentButton = (GameManager.BeginStateButtons)itemNumber;
-
-        GameManager.instance.BSMethod((int)currentButton);
+        GameManager.instance.BSMethod(itemNumber);
     }
     public void SettingsStateButton(int itemNumber)
     {
-        GameManager.PauseStateButtons currentButton = (GameManager.PauseStateButtons)itemNumber;
-
-        GameManager.instance.PauseStateMethod((int)currentButton);
+        GameManager.instance.PauseStateMethod(itemNumber);
     }
 
     public void GarageStateButton(int itemNumber)
     {
-        GameManager.GarageStateButtons currentButton = (GameManager.GarageStateButtons)itemNumber;
-
-        GameManager.instance.GSMethod((int)currentButton);
+        GameManager.instance.GSMethod(itemNumber);
     }
 
     public void SettingStateButton(int itemNumber)
     {
-        GameManager.SettingsStateButtons currentButton = (GameManager.SettingsStateButtons)itemNumber;
-
-        GameManager.instance.SSMethod((int)currentButton);
+        GameManager.instance.SSMethod(itemNumber);
     }
 
     public void StoreStateButton(int itemNumber)
     {
-        GameManager.StoreStateButtons currentButton = (GameManager.StoreStateButtons)itemNumber;
-
-        GameManager.instance.StoreStateMethod((int)currentButton);
+        GameManager.instance.StoreStateMethod(itemNumber);
     }
 
     public void GameplayStateButton(int itemNumber)
     {
-        GameManager.GamePlayStateButtons currentButton = (GameManager.GamePlayStateButtons)itemNumber;
-
-        GameManager.instance.GamePlayStateMethod((int)currentButton);
+        GameManager.instance.GamePlayStateMethod(itemNumber);
     }
 
     public void PauseGameStateButton(int itemNumber)
     {
-        GameManager.PauseStateButtons currentButton = (GameManager.PauseStateButtons)itemNumber;
-
-        GameManager.instance.PauseStateMethod((int)currentButton);
+        GameManager.instance.PauseStateMethod(itemNumber);
     }
 }

@@ -65,7 +65,7 @@ public class CarDashboardObjects : MonoBehaviour {
         // next call on.
         if (carController == null)
         {
-            carController = (RCC_CarControllerV3)GetComponent("RCC_CarControllerV3");
+            carController = GetComponent<RCC_CarControllerV3>();
         }
         else
         {
@@ -80,7 +80,7 @@ public class CarDashboardObjects : MonoBehaviour {
 
         if (carController == null)
         {
-            carController = (RCC_CarControllerV3)GetComponent("RCC_CarControllerV3");
+            carController = GetComponent<RCC_CarControllerV3>();
         }
         else
         {

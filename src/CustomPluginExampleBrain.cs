@@ -20,7 +20,7 @@ public class CustomPluginExampleBrain : MonoBehaviour
     {
         // Tweens min 0 to 20 and max 10 to 100 over 4 seconds, writing each step back into the
         // field through the setter.
-        TweenerCore<CustomRange, CustomRange, NoOptions> t = DOTween.To(customRangePlugin, () => customRange, x => customRange = x, new CustomRange(20, 100), 4);
+        DOTween.To(customRangePlugin, () => customRange, x => customRange = x, new CustomRange(20, 100), 4);
     }
 
     void Update()

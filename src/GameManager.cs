@@ -387,7 +387,7 @@ public class GameManager : MonoBehaviour
     
     public IEnumerator ResetPlayerPosition(float _waitTime)
     {
-        playerReferance.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+        playerReferance.gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
         yield return new WaitForSeconds(_waitTime);
     }
 

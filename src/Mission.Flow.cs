@@ -339,7 +339,7 @@ public partial class Mission : MonoBehaviour
             if (ActivateMissionEnvironment)
             {
                 _missionEnvi = Instantiate(MissionEnvironment, MissionEnviInstTransform.position,
-                    MissionEnviInstTransform.rotation) as GameObject;
+                    MissionEnviInstTransform.rotation);
             }
         }
 
@@ -428,7 +428,7 @@ public partial class Mission : MonoBehaviour
             if (IsDestinationStatic == true)
             {
                 _destGameObject = Instantiate(DestinationGameObject, DestinationInstTransform.position,
-                    DestinationInstTransform.rotation) as GameObject;
+                    DestinationInstTransform.rotation);
             }
             else
             {
@@ -723,7 +723,7 @@ public partial class Mission : MonoBehaviour
 
         if (isFailureDamage)
         {
-            GameManager.instance.DamageBar.fillAmount = (float)_vehicleHitsCount/(float)failureDamage;
+            GameManager.instance.DamageBar.fillAmount = (float)_vehicleHitsCount/failureDamage;
         }
 
         if (isFailureDestruction)
