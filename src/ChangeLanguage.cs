@@ -73,10 +73,10 @@ public partial class ChangeLanguage : MonoBehaviour
     /// Sets the language directly, shows only that index's language button and saves the index,
     /// without refreshing translations; values outside 0 to 9 leave the language unchanged.
     /// </summary>
-    public void ChangeCurrentLanguage(int _int)
+    public void ChangeCurrentLanguage(int language)
     {
 
-            switch (_int)
+            switch (language)
             {
                 case 0 :
                     LeanLocalization.CurrentLanguage = "English";
@@ -113,9 +113,9 @@ public partial class ChangeLanguage : MonoBehaviour
             }
             for (int i = 0; i < languageButtonText.Length; i++)
             {
-                languageButtonText[i].gameObject.SetActive(i == _int);
+                languageButtonText[i].gameObject.SetActive(i == language);
             }
-            PlayerPrefsManager.SetCurrentLanguage(_int);
+            PlayerPrefsManager.SetCurrentLanguage(language);
     }
 
 

@@ -66,9 +66,9 @@ public class PlayerPrefsManager : MonoBehaviour
 
     #region Languages
 
-    public static void SetCurrentLanguage(int _int)
+    public static void SetCurrentLanguage(int language)
     {
-        PlayerPrefsX.SetInt(LANGUAGE_KEY,_int);
+        PlayerPrefsX.SetInt(LANGUAGE_KEY,language);
     }
     public static int GetCurrentLanguage()
     {
@@ -80,9 +80,9 @@ public class PlayerPrefsManager : MonoBehaviour
     #endregion
     #region Master
 
-    public static string ModificationToString(Modification cuModification)
+    public static string ModificationToString(Modification modification)
     {
-        switch (cuModification)
+        switch (modification)
         {
             case Modification.Engine:
                 return ENGINE;
@@ -94,7 +94,7 @@ public class PlayerPrefsManager : MonoBehaviour
                 return SPOILERS;
 
             default:
-                throw new ArgumentOutOfRangeException(nameof(cuModification), cuModification, null);
+                throw new ArgumentOutOfRangeException(nameof(modification), modification, null);
         }
     }
 
@@ -168,9 +168,9 @@ public class PlayerPrefsManager : MonoBehaviour
         return PlayerPrefsX.GetInt(CONTROL_KEY);
     }
 
-    public static void setMetrics(int _int)
+    public static void setMetrics(int metrics)
     {
-        PlayerPrefsX.SetInt(METRICS_KEY,_int);
+        PlayerPrefsX.SetInt(METRICS_KEY,metrics);
     }
 
     public static int GetMetrics()
@@ -178,27 +178,27 @@ public class PlayerPrefsManager : MonoBehaviour
         return PlayerPrefsX.GetInt(METRICS_KEY);
     }
     
-    public static void setGraphics(int _int)
+    public static void setGraphics(int quality)
     {
-        PlayerPrefsX.SetInt(GRAPHICS_KEY,_int);
+        PlayerPrefsX.SetInt(GRAPHICS_KEY,quality);
     }
 
     public static int GetGraphics()
     {
         return PlayerPrefsX.GetInt(GRAPHICS_KEY);
     }
-    public static void setSensitivity(int _int)
+    public static void setSensitivity(int sensitivity)
     {
-        PlayerPrefsX.SetInt(SENSITIVITY_KEY,_int);
+        PlayerPrefsX.SetInt(SENSITIVITY_KEY,sensitivity);
     }
 
     public static int GetSensitivity()
     {
         return PlayerPrefsX.GetInt(SENSITIVITY_KEY);
     }
-    public static void setLanguage(int _int)
+    public static void setLanguage(int language)
     {
-        PlayerPrefsX.SetInt(LANGUAGE_KEY,_int);
+        PlayerPrefsX.SetInt(LANGUAGE_KEY,language);
     }
 
     public static int GetLanguage()
@@ -206,9 +206,9 @@ public class PlayerPrefsManager : MonoBehaviour
         return PlayerPrefsX.GetInt(LANGUAGE_KEY);
     }
 
-    public static void SetDriveMode(int _int)
+    public static void SetDriveMode(int driveMode)
     {
-        PlayerPrefsX.SetInt(DRIVEMODE_KEY,_int);
+        PlayerPrefsX.SetInt(DRIVEMODE_KEY,driveMode);
     }
 
     public static int GetDriveMode()
@@ -221,9 +221,9 @@ public class PlayerPrefsManager : MonoBehaviour
 
     #region Cash
 
-    public static void ChangeCash(int _int)
+    public static void ChangeCash(int amount)
     {
-        PlayerPrefsX.SetInt(CASH_KEY,PlayerPrefsX.GetInt(CASH_KEY)+_int);
+        PlayerPrefsX.SetInt(CASH_KEY,PlayerPrefsX.GetInt(CASH_KEY)+amount);
         if (PlayerPrefsX.GetInt(CASH_KEY) < 0)
         {
             PlayerPrefsX.SetInt(CASH_KEY,0);
@@ -238,9 +238,9 @@ public class PlayerPrefsManager : MonoBehaviour
 
     #region Stars
 
-    public static void ChangeStars(int _int)
+    public static void ChangeStars(int amount)
     {
-        PlayerPrefsX.SetInt(STARS_KEY,PlayerPrefsX.GetInt(STARS_KEY)+_int);
+        PlayerPrefsX.SetInt(STARS_KEY,PlayerPrefsX.GetInt(STARS_KEY)+amount);
         if (PlayerPrefsX.GetInt(STARS_KEY) < 0)
         {
             PlayerPrefsX.SetInt(STARS_KEY,0);
@@ -302,18 +302,18 @@ public class PlayerPrefsManager : MonoBehaviour
     #endregion
 
     #region Average
-    public static void SetPlayerTime(float _Float)
+    public static void SetPlayerTime(float timePlayed)
     {
-        PlayerPrefsX.SetFloat(TIME_PLAYED,_Float);
+        PlayerPrefsX.SetFloat(TIME_PLAYED,timePlayed);
     }
 
     public static float GetTimePlayed()
     {
         return PlayerPrefsX.GetFloat(TIME_PLAYED);
     }
-    public static void ChangeDistanceTravelled(float _float)
+    public static void ChangeDistanceTravelled(float distance)
     {
-        PlayerPrefsX.SetFloat(DISTANCE_TRAVELED,PlayerPrefsX.GetFloat(DISTANCE_TRAVELED)+_float);
+        PlayerPrefsX.SetFloat(DISTANCE_TRAVELED,PlayerPrefsX.GetFloat(DISTANCE_TRAVELED)+distance);
         if (PlayerPrefsX.GetFloat(DISTANCE_TRAVELED) < 0)
         {
             PlayerPrefsX.SetFloat(DISTANCE_TRAVELED,0);
@@ -326,18 +326,18 @@ public class PlayerPrefsManager : MonoBehaviour
     #endregion
 
     #region VehicleStatus
-    public static bool IsVehicleUnlocked(int _int)
+    public static bool IsVehicleUnlocked(int vehicleIndex)
     {
         
-        Debug.Log(VEHICLE_UNLOCKED+_int+PlayerPrefsX.GetBool(VEHICLE_UNLOCKED+_int));
-        return PlayerPrefsX.GetBool(VEHICLE_UNLOCKED+_int);
+        Debug.Log(VEHICLE_UNLOCKED+vehicleIndex+PlayerPrefsX.GetBool(VEHICLE_UNLOCKED+vehicleIndex));
+        return PlayerPrefsX.GetBool(VEHICLE_UNLOCKED+vehicleIndex);
     }
-    public static void UnlockVehicle(int _int)
+    public static void UnlockVehicle(int vehicleIndex)
     {
-        if (!PlayerPrefsX.GetBool(VEHICLE_UNLOCKED+_int))
+        if (!PlayerPrefsX.GetBool(VEHICLE_UNLOCKED+vehicleIndex))
         {
-            PlayerPrefsX.SetBool(VEHICLE_UNLOCKED+_int,true);
-            Debug.Log("VEHICLE "+_int+" Has Been Unlocked");
+            PlayerPrefsX.SetBool(VEHICLE_UNLOCKED+vehicleIndex,true);
+            Debug.Log("VEHICLE "+vehicleIndex+" Has Been Unlocked");
             IncrementUnlockedVehiclesCount();
         
         }
@@ -352,9 +352,9 @@ public class PlayerPrefsManager : MonoBehaviour
         return PlayerPrefsX.GetInt(SELECTED_VEHICLE);
     }
 
-    public static void SelectVehicle(int _int)
+    public static void SelectVehicle(int vehicleIndex)
     {
-        PlayerPrefsX.SetInt(SELECTED_VEHICLE,_int);
+        PlayerPrefsX.SetInt(SELECTED_VEHICLE,vehicleIndex);
        
     }
     #endregion
@@ -375,9 +375,9 @@ public class PlayerPrefsManager : MonoBehaviour
     #region Treasures
 
     #region Common
-    public static bool GetTreasureBeenHit(int _int)
+    public static bool GetTreasureBeenHit(int treasureIndex)
     {
-        if (PlayerPrefsX.GetBool("Treasure"+_int))
+        if (PlayerPrefsX.GetBool("Treasure"+treasureIndex))
         {
             return true;
         }
@@ -386,9 +386,9 @@ public class PlayerPrefsManager : MonoBehaviour
             return false;
         }
     }
-    public static void SetTreasureBeenHit(int _int)
+    public static void SetTreasureBeenHit(int treasureIndex)
     {
-      PlayerPrefsX.SetBool("Treasure"+_int,true);
+      PlayerPrefsX.SetBool("Treasure"+treasureIndex,true);
       PlayerPrefsX.SetInt("Treasure Current",PlayerPrefsX.GetInt("Treasure Current")+1);
     }
 
@@ -397,9 +397,9 @@ public class PlayerPrefsManager : MonoBehaviour
         return PlayerPrefsX.GetInt("Treasure Current");
     }
 
-    public static void SetTotalTreasure(int _int)
+    public static void SetTotalTreasure(int total)
     {
-        PlayerPrefsX.SetInt("Treasure Total",_int);
+        PlayerPrefsX.SetInt("Treasure Total",total);
     }
 
     public static int GetTotalTreasure()
@@ -410,9 +410,9 @@ public class PlayerPrefsManager : MonoBehaviour
 
     #region Special
 
-    public static void SetTotalSPTreasure(int _int)
+    public static void SetTotalSPTreasure(int total)
     {
-        PlayerPrefsX.SetInt("Treasure SP Total",_int);
+        PlayerPrefsX.SetInt("Treasure SP Total",total);
     }
 
     public static int GetHitSPTreasureCount()
@@ -425,9 +425,9 @@ public class PlayerPrefsManager : MonoBehaviour
         return PlayerPrefsX.GetInt("Treasure SP Total");
     }
     
-    public static bool GetSpecialTreasureBeenHit(int _int)
+    public static bool GetSpecialTreasureBeenHit(int treasureIndex)
     {
-        if (PlayerPrefsX.GetBool("Treasure SP"+_int))
+        if (PlayerPrefsX.GetBool("Treasure SP"+treasureIndex))
         {
             return true;
         }
@@ -437,9 +437,9 @@ public class PlayerPrefsManager : MonoBehaviour
         }
     }
     
-    public static void SetSpecialTreasureBeenHit(int _int)
+    public static void SetSpecialTreasureBeenHit(int treasureIndex)
     {
-        PlayerPrefsX.SetBool("Treasure SP"+_int,true);
+        PlayerPrefsX.SetBool("Treasure SP"+treasureIndex,true);
         PlayerPrefsX.SetInt("Treasure SP Current",PlayerPrefsX.GetInt("Treasure SP Current")+1);
     }
 
@@ -450,9 +450,9 @@ public class PlayerPrefsManager : MonoBehaviour
 
 
     #region Unlocking
-    public static void SetUnlockedVehiclesCount(int _int)
+    public static void SetUnlockedVehiclesCount(int count)
     {
-        PlayerPrefsX.SetInt(VEHICLE_UNLOCKED+" Unlocked",_int);
+        PlayerPrefsX.SetInt(VEHICLE_UNLOCKED+" Unlocked",count);
     }
 
     public static void IncrementUnlockedVehiclesCount()
@@ -468,15 +468,15 @@ public class PlayerPrefsManager : MonoBehaviour
     {
         return PlayerPrefsX.GetInt(VEHICLE_UNLOCKED+" Total");
     }  
-    public static void SetTotalVehicles(int _int)
+    public static void SetTotalVehicles(int total)
     {
-         PlayerPrefsX.SetInt(VEHICLE_UNLOCKED+" Total",_int);
+         PlayerPrefsX.SetInt(VEHICLE_UNLOCKED+" Total",total);
     }
 
     #region MissionCompleteCounter
-    public static void SetCompletedMissionCount(int _int)
+    public static void SetCompletedMissionCount(int count)
     {
-        PlayerPrefsX.SetInt("Missions  Unlocked",_int);
+        PlayerPrefsX.SetInt("Missions  Unlocked",count);
     }
 
     public static void IncrementCompletedMissionCount()
@@ -492,20 +492,20 @@ public class PlayerPrefsManager : MonoBehaviour
     {
         return PlayerPrefsX.GetInt("Missions  Total");
     }  
-    public static void SetTotalMissions(int _int)
+    public static void SetTotalMissions(int total)
     {
-        PlayerPrefsX.SetInt("Missions  Total",_int);
+        PlayerPrefsX.SetInt("Missions  Total",total);
     }
     #endregion
     #endregion
 
     #region Scoring
 
-    public static bool SetScore(int _int,string _string)
+    public static bool SetScore(int score,string scoreType)
     {
-        if (_int>GetBestScore(_string))
+        if (score>GetBestScore(scoreType))
         {
-            PlayerPrefsX.SetInt("Score "+_string,_int);
+            PlayerPrefsX.SetInt("Score "+scoreType,score);
             return true;
         }
            
@@ -514,9 +514,9 @@ public class PlayerPrefsManager : MonoBehaviour
         return false;
     }
 
-    public static int GetBestScore(string _string)
+    public static int GetBestScore(string scoreType)
     {
-        return PlayerPrefsX.GetInt("Score "+_string);
+        return PlayerPrefsX.GetInt("Score "+scoreType);
     }
 
     #endregion
