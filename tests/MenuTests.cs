@@ -8,7 +8,7 @@ using State = GameManager.GameState;
 
 public class MenuTests
 {
-    // Job 1: first start saves the defaults and fills the Begin menu; a second start keeps what was saved.
+    // First start saves the defaults and fills the Begin menu; a second start keeps what was saved.
     [Fact]
     public void Start_FirstRunDefaults_SecondStartKeepsProgress()
     {
@@ -57,7 +57,7 @@ public class MenuTests
         Assert.False(gm.vehicleArray[0].activeSelf);
     }
 
-    // Job 2: the Begin menu's buttons lead to free roam, garage, store, settings and the two addresses.
+    // The Begin menu's buttons lead to free roam, garage, store, settings and the two addresses.
     [Fact]
     public void BeginMenu_ButtonsOpenEachState()
     {
@@ -96,7 +96,7 @@ public class MenuTests
         Assert.Equal(RCC_Camera.CameraMode.TPS, UnityEngine.Object.FindObjectOfType<RCC_Camera>().cameraMode);
     }
 
-    // Job 3: the garage shows each car, buys one when cash is above its price, test drive panel, back and play.
+    // The garage shows each car, buys one when cash covers its price, test drive panel, back and play.
     [Fact]
     public void Garage_ShowsBuysAndPlaysCars()
     {
@@ -141,7 +141,7 @@ public class MenuTests
         Assert.True(Play.Car.GetComponent<RCC_CarControllerV3>().engineRunning);
     }
 
-    // Job 4: the store's packs, unlocks, removals and rewarded video, and Back to where it was opened from.
+    // The store's packs, unlocks, removals and rewarded video, and Back to where it was opened from.
     [Fact]
     public void Store_ButtonsGrantAndReturn()
     {
@@ -169,7 +169,7 @@ public class MenuTests
         Assert.Equal(State.GarageState, gm.CurrentState);
     }
 
-    // Job 5: the settings buttons cycle controls, graphics, sensitivity, sound and music; the pause menu's too.
+    // The settings buttons cycle controls, graphics, sensitivity, sound and music; the pause menu's too.
     [Fact]
     public void Settings_ButtonsCycleAndSave()
     {
@@ -218,7 +218,7 @@ public class MenuTests
         Assert.True(PlayerPrefsManager.IsSoundOn() && PlayerPrefsManager.IsMusicOn());
     }
 
-    // Job 5: SettingsSlider sets the quality level or RCC's button sensitivity from its Slider.
+    // SettingsSlider sets the quality level or RCC's button sensitivity from its Slider.
     [Fact]
     public void SettingsSlider_SetsQualityOrSensitivity()
     {
@@ -239,7 +239,7 @@ public class MenuTests
         Assert.Equal(0.7f, RCC_Settings.Instance.UIButtonSensitivity);
     }
 
-    // Job 6: free roam adds the distance and burns fuel each second; an empty tank leads to refuel.
+    // Free roam adds the distance and burns fuel each second; an empty tank leads to refuel.
     [Fact]
     public void Driving_AddsDistanceBurnsFuelAndRefuels()
     {
@@ -277,7 +277,7 @@ public class MenuTests
         Assert.Equal(1f, specs.currentFuelAmount);
     }
 
-    // Job 7: pause from free roam, mission and test drive, with each pause button.
+    // Pause from free roam, mission and test drive, with each pause button.
     [Fact]
     public void Pause_FromEachModeWithItsButtons()
     {
@@ -337,7 +337,7 @@ public class MenuTests
         Assert.Equal((State.BeginState, 1f), (gm.CurrentState, Time.timeScale));
     }
 
-    // Job 8: a test drive counts its time down, shows time up at the limit, adds time (ad) and returns to the menu.
+    // A test drive counts its time down, shows time up at the limit, adds time (ad) and returns to the menu.
     [Fact]
     public void TestDrive_CountsDownAndEnds()
     {

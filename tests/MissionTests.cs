@@ -44,7 +44,7 @@ public class MissionTests
         }
     }
 
-    // Job 9: the statement shown on driving in, Reject closes it, Accept runs the start sequence and the objective; success pays and saves.
+    // The statement shown on driving in, Reject closes it, Accept runs the start sequence and the objective; success pays and saves.
     [Fact]
     public void Mission_StatementRejectAccept_SuccessPaysAndSaves()
     {
@@ -87,7 +87,7 @@ public class MissionTests
         Assert.Equal(3, PlayerPrefsManager.GetStars());
     }
 
-    // Job 9: each success type completes its mission, earning 1 to 3 stars.
+    // Each success type completes its mission, earning 1 to 3 stars.
     [Fact]
     public void Mission_EachSuccessTypeCompletes()
     {
@@ -114,7 +114,7 @@ public class MissionTests
         }
     }
 
-    // Job 9: each failure (time, damage, distance, destruction, speed) fails its mission.
+    // Each failure (time, damage, distance, destruction, speed) fails its mission.
     [Fact]
     public void Mission_EachFailureFails()
     {
@@ -140,7 +140,7 @@ public class MissionTests
         }
     }
 
-    // Job 9: DoubleRewardMission (ad), then MissionRestart and MissionExit.
+    // DoubleRewardMission (ad), then MissionRestart and MissionExit.
     [Fact]
     public void Mission_DoubleRewardRestartExit()
     {
@@ -165,7 +165,7 @@ public class MissionTests
         Assert.All(Play.Game.missionArray, go => Assert.True(go.activeSelf));
     }
 
-    // Job 9: a mission with a cutscene plays it and MissionPlayFromCS starts the mission after it.
+    // A mission with a cutscene plays it and MissionPlayFromCS starts the mission after it.
     [Fact]
     public void Mission_CutsceneThenPlayFromCS()
     {
@@ -190,7 +190,7 @@ public class MissionTests
         Assert.Equal(MS.DuringMission, m.CurrentMissionState);
     }
 
-    // Job 10: _1_Mission starts its mission from the cutscene and rates the race by distance; _2_/_3_Mission switch states.
+    // _1_Mission starts its mission from the cutscene and rates the race by distance; _2_/_3_Mission switch states.
     [Fact]
     public void SpecialMissions_StartRateAndSwitchStates()
     {
@@ -246,7 +246,7 @@ public class MissionTests
         Assert.Equal(State.MissionState, gm.CurrentState);
     }
 
-    // Job 11: fuel and repair boxes, the treasure, a cash hit, traffic, checkpoints, the world's end and the explosion.
+    // Fuel and repair boxes, the treasure, a cash hit, traffic, checkpoints, the world's end and the explosion.
     [Fact]
     public void Pickups_FuelRepairCashCheckpointsWorldEndExplosion()
     {
@@ -294,7 +294,7 @@ public class MissionTests
         Assert.True(crate.velocity.x > 0 && crate.velocity.y > 0);
     }
 
-    // Job 12: hits up to the threshold damage the car; DamageRepairDone, DamageRepairFull (ad); the test drive's damaged-car panel and penalty.
+    // Hits up to the threshold damage the car; DamageRepairDone, DamageRepairFull (ad); the test drive's damaged-car panel and penalty.
     [Fact]
     public void Damage_FreeRoamRepairsAndTestDrivePenalty()
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 public class SystemsTests
 {
-    // Job 13: cinematic at the menu, third person when driving, cutscene camera, far clip, CinematicCam, both shakes.
+    // Cinematic at the menu, third person when driving, cutscene camera, far clip, CinematicCam, both shakes.
     [Fact]
     public void CameraFollowsTheGameAndShakes()
     {
@@ -53,7 +53,7 @@ public class SystemsTests
         Assert.Equal(origin, cam.transform.position);
     }
 
-    // Job 14: the arrow turns smoothly towards a mission's destination, at once when not smooth, rolled by the negated yaw.
+    // The arrow turns smoothly towards a mission's destination, at once when not smooth, rolled by the negated yaw.
     [Fact]
     public void ArrowTurnsTowardsTheDestination()
     {
@@ -74,7 +74,7 @@ public class SystemsTests
         Assert.Equal(90, gm.ArrowLookAt.transform.eulerAngles.z, 1);
     }
 
-    // Job 15: timed coloured texts, the continuous text and a popup with a stat.
+    // Timed coloured texts, the continuous text and a popup with a stat.
     [Fact]
     public void FeedbackShowsTextsAndPopups()
     {
@@ -99,7 +99,7 @@ public class SystemsTests
         Assert.Equal("RewardPopup(Clone)", shown.transform.parent.name);
     }
 
-    // Job 16: clicks, effects and music follow the sound and music settings, also on the next start.
+    // Clicks, effects and music follow the sound and music settings, also on the next start.
     [Fact]
     public void SoundFollowsTheSettings()
     {
@@ -131,7 +131,7 @@ public class SystemsTests
         }
     }
 
-    // Job 17: the ten languages cycle and are saved, one is set by index, cultures cycle, the saved one returns.
+    // The ten languages cycle and are saved, one is set by index, cultures cycle, the saved one returns.
     [Fact]
     public void LanguagesCycleAndAreSaved()
     {
@@ -178,7 +178,7 @@ public class SystemsTests
         }
     }
 
-    // Job 18: flags at Start, INT on pause and mission failure, the store's rewarded coins, DEMO's rewarded video.
+    // Flags at Start, INT on pause and mission failure, the store's rewarded coins, DEMO's rewarded video.
     [Fact]
     public void AdsShowAndReward()
     {
@@ -216,7 +216,7 @@ public class SystemsTests
         Assert.Equal(GameManager.GameState.FreeRoamState, gm.CurrentState);
     }
 
-    // Job 19: mission start, mission end and ad call events with their values.
+    // Mission start, mission end and ad call events with their values.
     [Fact]
     public void AnalyticsSendsEvents()
     {

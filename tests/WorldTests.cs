@@ -38,7 +38,7 @@ public class WorldTests
         return a;
     }
 
-    // Job 20: speed, needles and indicators, best scores, stage swaps, tips, mission stars and visuals, huds.
+    // Speed, needles and indicators, best scores, stage swaps, tips, mission stars and visuals, huds.
     [Fact]
     public void Hud_ShowsSpeedScoresStarsAndVisuals()
     {
@@ -170,7 +170,7 @@ public class WorldTests
         Assert.Equal("80", speed.speedText.text);
     }
 
-    // Job 21: CarTriggerEvent's four events; VehicleScore; VehicleSpecs' free-roam reset, stop, release and reset point.
+    // CarTriggerEvent's four events; VehicleScore; VehicleSpecs' free-roam reset, stop, release and reset point.
     [Fact]
     public void CarEvents_FireAndResetsPlaceTheCar()
     {
@@ -227,7 +227,7 @@ public class WorldTests
         Assert.False(body.isKinematic);
     }
 
-    // Job 22: the paint buttons: a random colour with its candy tint, the fixed pair, the texture cycle; the alteration panels.
+    // The paint buttons: a random colour with its candy tint, the fixed pair, the texture cycle; the alteration panels.
     [Fact]
     public void Paint_ButtonsRecolourTheCarAndPanelsSwitch()
     {
@@ -283,7 +283,7 @@ public class WorldTests
         Assert.Equal(new[] { true, false, false }, Panels());
     }
 
-    // Job 23: GameInitiate and ScreenChanger load the next scene; LoadingScript loads two scenes with its progress, then
+    // GameInitiate and ScreenChanger load the next scene; LoadingScript loads two scenes with its progress, then
     // PlayLevel; NeededObjectsLoad keeps the other scene's objects and unloads it.
     [Fact]
     public void SceneLoading_MovesThroughTheScenes()
@@ -342,7 +342,7 @@ public class WorldTests
         Assert.Equal("Needed", GameObject.Find("Road").scene.name);
     }
 
-    // Job 24: AIChaseCar chases the selected car after 3 s; TrafficNoRot stops its AI and honks at most once in 3 s; a mission's AI car chases.
+    // AIChaseCar chases the selected car after 3 s; TrafficNoRot stops its AI and honks at most once in 3 s; a mission's AI car chases.
     [Fact]
     public void Ai_ChasesAfterThreeSecondsAndTrafficHonksOnce()
     {
@@ -383,7 +383,7 @@ public class WorldTests
         Assert.Same(Play.Car.transform, missionAi.targetChase);
     }
 
-    // Job 25: Paths, Sequences, Follow, the custom plugin, TweenEmission, the wiper, ExtraObjRemover and the spawn events move their targets.
+    // Paths, Sequences, Follow, the custom plugin, TweenEmission, the wiper, ExtraObjRemover and the spawn events move their targets.
     [Fact]
     public void Tweens_MoveTheirTargets()
     {
@@ -466,7 +466,7 @@ public class WorldTests
         Assert.Equal(90f, next.transform.eulerAngles.y, 2);
     }
 
-    // Job 26: DragTarget follows the mouse, TestingNewScripts runs ImageFill's countdown, SomeClass acts on its enum.
+    // DragTarget follows the mouse, TestingNewScripts runs ImageFill's countdown, SomeClass acts on its enum.
     [Fact]
     public void Tools_DragCountDownAndEnumAction()
     {
