@@ -51,30 +51,29 @@ public static class MainScene
         Named.Clear();
         GameObject ui = Sleep(new GameObject("UI"));
         var gm = Manager<GameManager>("GameManager");
-        var named = Named;
         foreach (var canvas in new[] { "beginStateCanvas", "garageStateCanvas", "settingsStateCanvas", "storeStateCanvas",
                      "GamePlayStateCanvas", "MissionStatementCanvas", "pauseStateCanvas", "HUDCanvas", "refuelCanvas",
                      "MissionStartSequenceCanvas", "MissionEndFailureSequenceCanvas", "missionCompleteCanvas", "CutsceneCanvas" })
         {
-            named[canvas] = Child(ui.transform, canvas);
+            Named[canvas] = Child(ui.transform, canvas);
         }
         for (int i = 0; i < Layout.GetLength(0); i++)
         {
-            named[Layout[i, 0]] = Child(named[Layout[i, 1]].transform, Layout[i, 0]);
+            Named[Layout[i, 0]] = Child(Named[Layout[i, 1]].transform, Layout[i, 0]);
         }
         foreach (var field in typeof(GameManager).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (!named.TryGetValue(field.Name, out GameObject go)) continue;
+            if (!Named.TryGetValue(field.Name, out GameObject go)) continue;
             field.SetValue(gm, field.FieldType == typeof(GameObject) ? go : go.AddComponent(field.FieldType));
         }
-        gm.distanceTravelledText = new[] { Child(named["beginStateCanvas"].transform, "distanceTravelledText").AddComponent<Text>() };
-        gm.starsEarnedText = new[] { Child(named["beginStateCanvas"].transform, "starsEarnedText").AddComponent<Text>() };
-        gm.cashEarnedText = new[] { Child(named["beginStateCanvas"].transform, "cashEarnedText").AddComponent<Text>() };
+        gm.distanceTravelledText = new[] { Child(Named["beginStateCanvas"].transform, "distanceTravelledText").AddComponent<Text>() };
+        gm.starsEarnedText = new[] { Child(Named["beginStateCanvas"].transform, "starsEarnedText").AddComponent<Text>() };
+        gm.cashEarnedText = new[] { Child(Named["beginStateCanvas"].transform, "cashEarnedText").AddComponent<Text>() };
         foreach (var bar in new[] { gm.accelerationStatsBar, gm.handlingStatsBar, gm.topSpeedStatsBar, gm.brakesStatsBar, gm.mileageStatsBar, gm.toughnessStatsBar })
         {
             bar.type = Image.Type.Filled;
         }
-        gm.missionStars = Child(named["MissionStatementCanvas"].transform, "missionStars").AddComponent<MissionStatementStars>();
+        gm.missionStars = Child(Named["MissionStatementCanvas"].transform, "missionStars").AddComponent<MissionStatementStars>();
         gm.missionStars.gameObject.AddComponent<Image>();
         gm.missionStars.StarsSprites = Enumerable.Range(0, 4).Select(i => Asset<Sprite>(i + "Stars")).ToArray();
         gm.shareURL = "https://example.com/share";
@@ -87,10 +86,10 @@ public static class MainScene
         gm.PauseTestDriveFooterString = "Try the car before you buy it";
         gm.languageChanger = Manager<ChangeLanguage>("ChangeLanguage");
         gm.languageChanger.languageButtonText = new[] { "English", "Chinese", "Spanish", "Arabic", "German", "Korean", "French", "Russian", "Japanese", "Italian" }
-            .Select(name => UiText(named["settingsStateCanvas"].transform, "Language" + name, name)).ToArray();
+            .Select(name => UiText(Named["settingsStateCanvas"].transform, "Language" + name, name)).ToArray();
         for (int i = 1; i < 10; i++) gm.languageChanger.languageButtonText[i].gameObject.SetActive(false);
 
-        GameObject arrow = Child(named["GamePlayStateCanvas"].transform, "ArrowLookAt");
+        GameObject arrow = Child(Named["GamePlayStateCanvas"].transform, "ArrowLookAt");
         gm.ArrowLookAt = arrow.AddComponent<TakeRotationFrom>();
         gm.DestinationLookAtObject = Sleep(new GameObject("DestinationLookAtObject")).AddComponent<RotateTowardsDestination>();
 
@@ -457,7 +456,7 @@ public static class MainScene
             else if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract)
                 field.SetValue(owner, Child(parent, field.Name).AddComponent(type));
             else if (typeof(UnityEngine.Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-                field.SetValue(owner, (UnityEngine.Object)Activator.CreateInstance(type, true));
+                field.SetValue(owner, Activator.CreateInstance(type, true));
         }
     }
 }
